@@ -1,0 +1,336 @@
+using System;
+using UnityEngine;
+
+namespace MyStalker
+{
+	/// <summary>
+	/// Keeps one spawn slot per possible enemy (10); an empty slot counts down 55 s and then
+	/// spawns, and timers keep running across pauses and restarts.
+	/// </summary>
+	public class EnemySpawning : MonoBehaviour
+	{
+		
+		public bool IsStartSpawning
+		{
+			get
+			{
+				return _isStartSpawning;
+			}
+		}
+
+		private void Awake()
+		{
+			G.Spawn = this;
+		}
+
+		private void Start()
+		{
+			spawnTimer = new float[10];
+			for (int i = 0; i < spawnTimer.Length; i++)
+			{
+				spawnTimer[i] = 55f;
+			}
+			spawnedCharacter = new Character[10];
+			_timer = 5f;
+		}
+
+		private void Update()
+		{
+			if (_isStartSpawning)
+			{
+				for (int i = 0; i < spawnedCharacter.Length; i++)
+				{
+					if (spawnedCharacter[i] == null)
+					{
+						// A slot counts down only while empty; a filled slot's timer is held at
+						// 55.
+						spawnTimer[i] -= Time.deltaTime;
+						if (spawnTimer[i] <= 0f)
+						{
+							if (G.Profile.CurrentLevel == 1)
+							{
+								spawnTimer[i] = 55f;
+								// At level 1 the slot's timer resets even when no spawn happens;
+								// enemies are held so that three exp per enemy stays below the exp
+								// still needed to level up.
+								if (G.GC.EnemyList.Count * 3 < G.Profile.CurrentLevelUpExp - G.Profile.CurrentExp)
+								{
+									SpawnEnemy(false, i);
+								}
+							}
+							else
+							{
+								SpawnEnemy(false, i);
+								spawnTimer[i] = 55f;
+							}
+						}
+					}
+					else
+					{
+						spawnTimer[i] = 55f;
+					}
+				}
+				// Timers are written to PlayerPrefs every 5 s while spawning runs.
+				if (_timer > 0f)
+				{
+					_timer -= Time.deltaTime;
+					if (_timer <= 0f)
+					{
+						_timer = 5f;
+						SaveSpawnTimer();
+					}
+				}
+			}
+		}
+
+		public void FirstPlaySpawnTimer()
+		{
+			for (int i = 0; i < spawnTimer.Length; i++)
+			{
+				spawnTimer[i] = 1f;
+			}
+		}
+
+		public void ResumeSpawning()
+		{
+			// The first ever resume sets every slot to 1 s, so the first enemies appear almost at
+			// once.
+			if (!PlayerPrefs.HasKey("first_spawn"))
+			{
+				PlayerPrefs.SetInt("first_spawn", 1);
+				FirstPlaySpawnTimer();
+			}
+			foreach (EnemyCharacter enemyCharacter in G.GC.EnemyList)
+			{
+				enemyCharacter.gameObject.SetActive(true);
+			}
+			_isStartSpawning = true;
+		}
+
+		public void PauseSpawning()
+		{
+			_isStartSpawning = false;
+		}
+
+		private void SpawnEnemy(bool usePheromone, int spawnedIndex)
+		{
+			int index = UnityEngine.Random.Range(0, G.GC.spawnPoints.Count);
+			Transform transform = G.GC.spawnPoints[index];
+			GameObject gameObject = NGUITools.AddChild(G.GC.gameplayRoot, enemyPrefab);
+			gameObject.layer = enemyPrefab.layer;
+			gameObject.SetActive(true);
+			gameObject.name = "Enemy_" + UnityEngine.Random.Range(1000, 9999);
+			gameObject.transform.position = transform.position;
+			EnemyCharacter component = gameObject.GetComponent<EnemyCharacter>();
+			component.enemyId = this.SelectRandomEnemyId(usePheromone);
+			CharacterData characterData = G.Profile.GetNonMainCharacterDataByResourceId(component.enemyId);
+			component.characterData = characterData;
+			component.skinChangeScript.spritePrefix = "enemy" + component.enemyId;
+			G.GC.EnemyList.Add(component);
+			this.spawnedCharacter[spawnedIndex] = component;
+		}
+
+		private string SelectRandomEnemyId(bool isUsePheromone = false)
+		{
+			bool flag = false;
+			string text = string.Empty;
+			int num = 0;
+			// Rerolls until the id is common or not already on the field; after 1000 tries it logs
+			// and returns the last roll, which may be a duplicate.
+			do
+			{
+				num++;
+				if (num >= 1000)
+				{
+					Debug.LogError(text);
+					return text;
+				}
+				flag = false;
+				text = G.GM.GetRandomEnemyResourceId(isUsePheromone, G.Profile.UnlockedRare, G.Profile.UnlockedSuperRare, G.Profile.DisplayLevel);
+				if (GameMaster.COMMON_ENEMIES.Contains(text))
+				{
+					break;
+				}
+				foreach (EnemyCharacter enemyCharacter in G.GC.EnemyList)
+				{
+					if (enemyCharacter.enemyId.Trim() == text.Trim())
+					{
+						flag = true;
+						break;
+					}
+				}
+			}
+			while (flag);
+			return text;
+		}
+
+		public void SpawnEnemiesFromSave()
+		{
+			if (G.Profile.SavedEnemies.Count > 0)
+			{
+				int num = 0;
+				// Saved enemies fill slots from 0 upward; more than ten saved entries would
+				// overrun the 10-slot array.
+				while (G.Profile.SavedEnemies.Count > 0)
+				{
+					string book = G.Profile.SavedEnemies[0];
+					int index = UnityEngine.Random.Range(0, G.GC.spawnPoints.Count);
+					Transform transform = G.GC.spawnPoints[index];
+					GameObject gameObject = NGUITools.AddChild(G.GC.gameplayRoot, enemyPrefab);
+					gameObject.layer = enemyPrefab.layer;
+					gameObject.SetActive(true);
+					gameObject.name = "Enemy_" + UnityEngine.Random.Range(1000, 9999);
+					gameObject.transform.position = transform.position;
+					EnemyCharacter component = gameObject.GetComponent<EnemyCharacter>();
+					component.enemyId = book;
+					CharacterData characterData = G.Profile.GetNonMainCharacterDataByResourceId(component.enemyId);
+					component.characterData = characterData;
+					component.skinChangeScript.spritePrefix = "enemy" + component.enemyId;
+					G.GC.EnemyList.Add(component);
+					this.spawnedCharacter[num] = component;
+					num++;
+					G.Profile.SavedEnemies.RemoveAt(0);
+				}
+			}
+		}
+
+		public void SpawnEnemiesBetweenStart()
+		{
+			// Time since the last save is taken from every empty slot's timer; a negative gap
+			// means the clock went back and nothing changes.
+			double totalSeconds = (DateTime.Now - G.Profile.LastSaveTime).TotalSeconds;
+			if (totalSeconds < 0.0)
+			{
+				totalSeconds = 0.0;
+				return;
+			}
+			for (int i = 0; i < spawnTimer.Length; i++)
+			{
+				if (spawnedCharacter[i] == null)
+				{
+					spawnTimer[i] -= (float)totalSeconds;
+					if (spawnTimer[i] <= 0f)
+					{
+						// Overdue slots fire after 0.3 s instead of all spawning on the resume
+						// frame.
+						spawnTimer[i] = 0.3f;
+					}
+				}
+			}
+		}
+
+		public void SpawnEnemiesUsingPheromone()
+		{
+			// Every current enemy is destroyed before ten new ones fill all slots; only slot 0
+			// rolls with the pheromone.
+			while (G.GC.EnemyList.Count > 0)
+			{
+				EnemyCharacter enemyCharacter = G.GC.EnemyList[0];
+				G.GC.enemyList.RemoveAt(0);
+				UnityEngine.Object.Destroy(enemyCharacter.gameObject);
+			}
+			G.GC.EnemyList.Clear();
+			for (int i = 0; i < 10; i++)
+			{
+				if (i == 0)
+				{
+					SpawnEnemy(true, i);
+				}
+				else
+				{
+					SpawnEnemy(false, i);
+				}
+			}
+		}
+
+		protected void OnApplicationPause(bool pauseStatus)
+		{
+			// Tutorials and the ending pause spawning in their own way, so pause time is neither
+			// recorded nor applied while they run.
+			if (G.UI.isTutorial2Running || G.UI.isTutorialRunning || G.GC.endingCutscene.IsEndingCutsceneRunning)
+			{
+				return;
+			}
+			if (pauseStatus)
+			{
+				_lastPauseTime = DateTime.Now;
+				return;
+			}
+			double totalSeconds = (DateTime.Now - _lastPauseTime).TotalSeconds;
+			if (totalSeconds < 0.0)
+			{
+				totalSeconds = 0.0;
+				return;
+			}
+			if (G.Spawn.IsStartSpawning)
+			{
+				for (int i = 0; i < spawnTimer.Length; i++)
+				{
+					if (spawnedCharacter[i] == null)
+					{
+						spawnTimer[i] -= (float)totalSeconds;
+						if (spawnTimer[i] <= 0f)
+						{
+							spawnTimer[i] = 0.3f;
+						}
+					}
+				}
+			}
+		}
+
+		public void SaveSpawnTimer()
+		{
+			// Filled slots delete their key, so only empty slots keep a countdown.
+			for (int i = 0; i < spawnedCharacter.Length; i++)
+			{
+				if (spawnedCharacter[i] != null)
+				{
+					if (PlayerPrefs.HasKey("spawn_timer_" + i))
+					{
+						PlayerPrefs.DeleteKey("spawn_timer_" + i);
+					}
+				}
+				else
+				{
+					PlayerPrefs.SetFloat("spawn_timer_" + i, spawnTimer[i]);
+				}
+			}
+			PlayerPrefs.Save();
+		}
+
+		public void LoadSpawnTimer()
+		{
+			for (int i = 0; i < spawnedCharacter.Length; i++)
+			{
+				if (spawnedCharacter[i] == null)
+				{
+					// Saved timers are matched by order, not by slot: each empty slot takes the
+					// lowest saved key still left and deletes it.
+					for (int j = 0; j < 10; j++)
+					{
+						if (PlayerPrefs.HasKey("spawn_timer_" + j))
+						{
+							spawnTimer[i] = PlayerPrefs.GetFloat("spawn_timer_" + j);
+							PlayerPrefs.DeleteKey("spawn_timer_" + j);
+							break;
+						}
+					}
+				}
+			}
+			PlayerPrefs.Save();
+		}
+
+		public float[] spawnTimer;
+
+		public Character[] spawnedCharacter;
+
+		public GameObject enemyPrefab;
+
+		private bool _isStartSpawning;
+
+		private DateTime _lastPauseTime;
+
+		private float _timer = 10f;
+
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Xml.Serialization;
+
+namespace MyStalker
+{
+    [Serializable]
+    public struct TutorialTalks
+    {
+        /// <summary>
+        /// XmlSerializer maps each IngameSequence element inside the IngameSequences wrapper to one
+        /// array entry, kept in file order.
+        /// </summary>
+        [XmlArray("IngameSequences")]
+        [XmlArrayItem("IngameSequence")]
+        public IngameSequence[] Items;
+    }
+}
