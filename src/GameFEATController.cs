@@ -1,4 +1,5 @@
 using UnityEngine;
+using MyStalker;
 
 /// <summary>
 /// Drives the GameFeat icon-ad plugin through JNI. Nothing is set up until Initialize runs, and

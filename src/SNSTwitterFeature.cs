@@ -33,11 +33,11 @@ public class SNSTwitterFeature : MonoBehaviour
 
 	void Start()
 	{
+		TwitterManager.loginSucceededEvent += TwitterManager_loginSucceededEvent;
 	}
 
 	/// <summary>
-	/// Posts any held tweet after login. Nothing in this file subscribes this handler to a login
-	/// event.
+	/// Posts any held tweet after login.
 	/// </summary>
 	private void TwitterManager_loginSucceededEvent(string obj)
 	{

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace MyStalker
 {
     [Serializable]
-    public struct EndingTalks
+    public class EndingTalks
     {
         /// <summary>
         /// XmlSerializer reads these from an EndingTalks wrapper element holding one Talk element

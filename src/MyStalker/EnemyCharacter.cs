@@ -62,7 +62,7 @@ namespace MyStalker
 			_unconciousTimer = 1f;
 		}
 
-		public virtual void OnUnconcious(string clipName)
+		public virtual void OnUnconcious(string clipName = "Unconcious")
 		{
 			transform.DOPause();
 			StopRandomMove();

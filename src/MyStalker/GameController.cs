@@ -1,10 +1,8 @@
 using UnityEngine;
-using NativeActivityPlugin;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityTweetSharer;
-using SocialConnector;
 using GoogleMobileAds.Api;
 
 namespace MyStalker
@@ -342,7 +340,7 @@ namespace MyStalker
 							G.GC.EnableTouchGameplay = true;
 
 							if(G.Profile.CurrentLevel >= G.Profile.InterAdFromThisLv){
-								G.Profile.GetInterAdModeForLevel(G.Profile.DisplayLevel);
+								if(G.Profile.GetInterAdModeForLevel(G.Profile.DisplayLevel) != "n") StartCoroutine(DelayShowAd());
 							}
 
 							// At most one prompt per walk-in: the share prompt only appears when
@@ -366,7 +364,7 @@ namespace MyStalker
 			string description = G.Profile.DefaultShareText;
 			string path;
 			path = GameMaster.SaveTextureToFile(tex, characterData.Book+".png");
-			SocialConnector.SocialConnector.PostMessage(SocialConnector.SocialConnector.ServiceType.Facebook, description + string.Format(Language.Get("SocialNewFoundShare", "CommonStrings"), characterData.Rarity, Language.Get("MC_"+characterData.ID, "CharacterName")), string.Empty, path);
+			SocialConnector.PostMessage(SocialConnector.ServiceType.Facebook, description + string.Format(Language.Get("SocialNewFoundShare", "CommonStrings"), characterData.Rarity, Language.Get("MC_"+characterData.ID, "CharacterName")), string.Empty, path);
 		}
 
 		private void AskSharing_Twitter(System.Action<TweetResult> callBack){

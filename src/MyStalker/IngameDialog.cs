@@ -79,6 +79,7 @@ public class IngameDialog : MonoBehaviour {
 		bool touchStatus = sequence.TouchStatus;
 		bool touchUsePheromone = sequence.TouchUsePheromone;
 
+		_timer = 0;
 		container.SetActive(true);
 		text = text.Replace("\\n", System.Environment.NewLine).Trim();
 		frameText.text = text;

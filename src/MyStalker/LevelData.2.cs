@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace MyStalker
 {
     [Serializable]
-    public struct LevelData
+    public class LevelData
     {
         /// <summary>
         /// Each Level element under the LevelData wrapper becomes one entry; the array order is the

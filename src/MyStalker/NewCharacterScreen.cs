@@ -38,7 +38,7 @@ public class NewCharacterScreen : MonoBehaviour {
 		else {
 			prefix = "Generic";
 		}
-		characterNameLabel.text = Language.Get(prefix + "_" + data.ID);
+		characterNameLabel.text = Language.Get(prefix + "_" + data.ID, "CharacterName");
 
 		characterPic.mainTexture =  Resources.Load<Texture2D>("Textures/Collection/book" +  data.Book);
 

@@ -1380,14 +1380,14 @@ namespace MyStalker
                     if (storyEntry.CompleteBook1)
                     {
                         // A book counts as complete when its unlocked total equals the sum of its
-                        // per-category maxima. The enemy count includes kill-tier bonuses, so this
-                        // total is measured on the same scale.
-                        isUnlocked = isUnlocked && (G.Profile.TotalBook1Unlocked == GameMaster.CurrentMaximumEnemyBook1 + GameMaster.CurrentMaximumGenericBook1 + GameMaster.CurrentMaximumMCBook1);
+                        // per-category maxima, enemies counted x3 for their kill-tier bonuses as in
+                        // UnlockPercentage.
+                        isUnlocked = isUnlocked && (G.Profile.TotalBook1Unlocked == GameMaster.CurrentMaximumEnemyBook1 * 3 + GameMaster.CurrentMaximumGenericBook1 + GameMaster.CurrentMaximumMCBook1);
                     }
 
                     if (storyEntry.CompleteBook2)
                     {
-                        isUnlocked = isUnlocked && (G.Profile.TotalBook2Unlocked == GameMaster.CurrentMaximumEnemyBook2 + GameMaster.CurrentMaximumGenericBook2 + GameMaster.CurrentMaximumMCBook2);
+                        isUnlocked = isUnlocked && (G.Profile.TotalBook2Unlocked == GameMaster.CurrentMaximumEnemyBook2 * 3 + GameMaster.CurrentMaximumGenericBook2 + GameMaster.CurrentMaximumMCBook2);
                     }
 
                     if (isUnlocked && !PlayerPrefs.HasKey("report_special_" + aggregateSpecial.ToString()))

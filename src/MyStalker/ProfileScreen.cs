@@ -163,7 +163,7 @@ namespace MyStalker
 
 		public void OnBackButtonClick()
 		{
-			G.UI.OpenScreen(UIMaster.Screen.Home);
+			G.UI.OpenScreen((int)ScreenType.Book);
 		}
 
 		public void OnLeftButtonClick()

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace MyStalker
 {
     [Serializable]
-    public struct TutorialTalks
+    public class TutorialTalks
     {
         /// <summary>
         /// XmlSerializer maps each IngameSequence element inside the IngameSequences wrapper to one

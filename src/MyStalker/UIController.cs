@@ -412,7 +412,7 @@ namespace MyStalker
                 });
         }
 
-        public void TransitionFadeOut(Action onComplete)
+        public void TransitionFadeOut(Action onComplete = null)
         {
             DOTween.To(x => transitionPanel.alpha = x, transitionPanel.alpha, 0f, 2f)
                 .SetEase(Ease.Linear)
@@ -1082,14 +1082,14 @@ namespace MyStalker
 
                     if (story.CompleteBook1)
                     {
-                        // Needs an exact match with the sum of the maximums, with no ×3 here,
-                        // unlike the total shown in UnlockPercentage.
-                        unlocked = unlocked && (G.Profile.TotalBook1Unlocked == GameMaster.CurrentMaximumEnemyBook1 + GameMaster.CurrentMaximumGenericBook1 + GameMaster.CurrentMaximumMCBook1);
+                        // Needs an exact match with the sum of the maximums, enemies counted ×3 as
+                        // in the total shown in UnlockPercentage.
+                        unlocked = unlocked && (G.Profile.TotalBook1Unlocked == GameMaster.CurrentMaximumEnemyBook1 * 3 + GameMaster.CurrentMaximumGenericBook1 + GameMaster.CurrentMaximumMCBook1);
                     }
 
                     if (story.CompleteBook2)
                     {
-                        unlocked = unlocked && (G.Profile.TotalBook2Unlocked == GameMaster.CurrentMaximumEnemyBook2 + GameMaster.CurrentMaximumGenericBook2 + GameMaster.CurrentMaximumMCBook2);
+                        unlocked = unlocked && (G.Profile.TotalBook2Unlocked == GameMaster.CurrentMaximumEnemyBook2 * 3 + GameMaster.CurrentMaximumGenericBook2 + GameMaster.CurrentMaximumMCBook2);
                     }
 
                     if (unlocked == false)

@@ -1,0 +1,168 @@
+// Stand-in for DOTween (DG.Tweening): real tweens stepped by the engine's frames. A value moves from its start (read when
+// the tween first runs) to its end over the duration; OnComplete runs once at the end; Kill stops without completing;
+// Pause holds; a tween whose target was destroyed stops quietly. Only the members the scripts call.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public delegate void TweenCallback();
+    public delegate void DOSetter<in T>(T value);
+
+    /// <summary>Linear, or DOTween's default easing curve (OutQuad).</summary>
+    public enum Ease { OutQuad, Linear }
+    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+
+    public class Tween
+    {
+        internal object target;
+        internal float duration, elapsed;
+        internal Ease ease = Ease.OutQuad;
+        internal TweenCallback onComplete;
+        internal bool paused, killed;
+        internal Func<Action<float>> startup;   // reads the start value, gives the step for an eased fraction
+        internal Action<float> apply;
+    }
+
+    public class Tweener : Tween { }
+
+    public static class DOTween
+    {
+        static readonly List<Tween> tweens = new List<Tween>();
+        static DOTween() => Engine.Resetting += () => tweens.Clear();
+
+        public static void Init(bool recycleAllByDefault = false, bool useSafeMode = true, LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly)
+            => DOTweenComponent.Ensure();
+
+        /// <summary>A tween with no target from startValue to endValue.</summary>
+        public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
+            => Add(null, duration, () => f => setter(startValue + (endValue - startValue) * f));
+
+        /// <summary>Stops the target's tweens (complete: jumping to their end first). Returns how many.</summary>
+        public static int Kill(object target, bool complete = false)
+        {
+            int n = 0;
+            foreach (Tween t in tweens.ToArray())
+                if (ReferenceEquals(t.target, target))
+                {
+                    if (complete) Finish(t); else Remove(t);
+                    n++;
+                }
+            return n;
+        }
+
+        public static int Pause(object target)
+        {
+            int n = 0;
+            foreach (Tween t in tweens)
+                if (ReferenceEquals(t.target, target) && !t.paused) { t.paused = true; n++; }
+            return n;
+        }
+
+        internal static Tweener Add(object target, float duration, Func<Action<float>> startup)
+        {
+            DOTweenComponent.Ensure();
+            var t = new Tweener { target = target, duration = duration, startup = startup };
+            tweens.Add(t);
+            return t;
+        }
+
+        internal static void Step(float deltaTime)
+        {
+            foreach (Tween t in tweens.ToArray())
+            {
+                if (t.killed || t.paused) continue;
+                if (t.target is UnityEngine.Object o && o == null) { Remove(t); continue; }
+                t.elapsed += deltaTime;
+                if (t.duration <= 0 || t.elapsed + 1e-5f >= t.duration) Finish(t);
+                else Apply(t, t.elapsed / t.duration);
+            }
+        }
+
+        /// <summary>Sets the value for the fraction; a throwing setter is printed and its tween dropped.</summary>
+        static bool Apply(Tween t, float fraction)
+        {
+            bool ok = false;
+            Engine.Safe(() =>
+            {
+                if (t.apply == null) t.apply = t.startup();
+                t.apply(t.ease == Ease.Linear ? fraction : 1 - (1 - fraction) * (1 - fraction));
+                ok = true;
+            });
+            if (!ok) Remove(t);
+            return ok;
+        }
+
+        static void Finish(Tween t)
+        {
+            if (!Apply(t, 1f)) return;
+            Remove(t);
+            TweenCallback done = t.onComplete;
+            if (done != null) Engine.Safe(() => done());
+        }
+
+        static void Remove(Tween t)
+        {
+            t.killed = true;
+            tweens.Remove(t);
+        }
+    }
+
+    public static class TweenSettingsExtensions
+    {
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
+    }
+
+    public static class ShortcutExtensions
+    {
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
+            => DOTween.Add(target, duration, () => { Vector3 s = target.position; return f => target.position = s + (endValue - s) * f; });
+
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
+            => DOTween.Add(target, duration, () =>
+            {
+                float s = target.position.x;
+                return f => { Vector3 p = target.position; p.x = s + (endValue - s) * f; target.position = p; };
+            });
+
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
+            => DOTween.Add(target, duration, () => { Vector3 s = target.localPosition; return f => target.localPosition = s + (endValue - s) * f; });
+
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
+            => DOTween.Add(target, duration, () =>
+            {
+                float s = target.localPosition.x;
+                return f => { Vector3 p = target.localPosition; p.x = s + (endValue - s) * f; target.localPosition = p; };
+            });
+
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
+            => DOTween.Add(target, duration, () =>
+            {
+                float s = target.localPosition.y;
+                return f => { Vector3 p = target.localPosition; p.y = s + (endValue - s) * f; target.localPosition = p; };
+            });
+
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+            => DOTween.Add(target, duration, () => { Vector3 s = target.localScale; return f => target.localScale = s + (endValue - s) * f; });
+
+        /// <summary>Fast: the shortest way to the end angles; FastBeyond360: to the end angles as given; *AxisAdd: by the given angles.</summary>
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+            => DOTween.Add(target, duration, () =>
+            {
+                Vector3 s = target.localEulerAngles;
+                Vector3 d = mode == RotateMode.FastBeyond360 ? endValue - s
+                          : mode == RotateMode.Fast ? new Vector3(Shortest(endValue.x - s.x), Shortest(endValue.y - s.y), Shortest(endValue.z - s.z))
+                          : endValue;
+                return f => target.localEulerAngles = s + d * f;
+            });
+
+        static float Shortest(float delta) => ((delta % 360f) + 540f) % 360f - 180f;
+
+        /// <summary>Stops the tweens whose target is this very component (not its transform's).</summary>
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
+        public static int DOPause(this Component target) => DOTween.Pause(target);
+    }
+}
