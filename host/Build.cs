@@ -31,6 +31,18 @@ namespace MyStalkerHost
 		public static T Comp<T>(string name, GameObject parent, float x = 0, float y = 0) where T : Component =>
 			Obj(name, parent, x, y).AddComponent<T>();
 
+		/// <summary>Names of the objects that only mark a place (where to stand, spawn, aim, lay out): `show` leaves them out unless something shows under them.</summary>
+		public static readonly HashSet<string> Markers = new HashSet<string>();
+
+		/// <summary>A place marker: an empty object at local (x, y) under parent.</summary>
+		public static Transform Pos(string name, Component parent, float x = 0, float y = 0)
+		{
+			Markers.Add(name);
+			return Obj(name, parent, x, y).transform;
+		}
+
+		public static Transform Pos(string name, GameObject parent, float x = 0, float y = 0) => Pos(name, parent != null ? parent.transform : null, x, y);
+
 		public static Texture2D Tex(string name) => new Texture2D(1, 1) { name = name };
 		public static Sprite Sprite(string name) => new Sprite { name = name };
 		public static AudioClip Clip(string name) => new AudioClip { name = name };
@@ -83,7 +95,7 @@ namespace MyStalkerHost
 		static object Make(Type type, string name, Transform parent)
 		{
 			if (type == typeof(GameObject)) return Obj(name, parent);
-			if (type == typeof(Transform)) return Obj(name, parent).transform;
+			if (type == typeof(Transform)) return Pos(name, parent);
 			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 			{
 				Component made = Obj(name, parent).AddComponent(type);

@@ -17,7 +17,7 @@ namespace MyStalkerHost
 	/// </summary>
 	public static class Game
 	{
-		public const string Help = "commands: wait S | tap NAME[#k] | press NAME[#k] METHOD | alert LABEL | alert cancel | link NAME URL | key escape | pause | resume | show [NAME] | quit";
+		public const string Help = "commands: wait S | tap NAME[*][#k] | press NAME[*][#k] METHOD | alert LABEL | alert cancel | link NAME URL | key escape | pause | resume | show [NAME] | quit";
 
 		static bool paused;
 
@@ -148,8 +148,8 @@ namespace MyStalkerHost
 		}
 
 		/// <summary>
-		/// The object named NAME (or NAME(Clone), as Instantiate names copies); NAME#k picks the k-th of several, in
-		/// creation order. Active objects first; for a press or link an inactive one will do when no active one matches.
+		/// The object named NAME (or NAME(Clone), as Instantiate names copies; NAME* matches names starting with NAME);
+		/// NAME#k picks the k-th of several, in creation order. Active objects first; for a press or link an inactive one will do when no active one matches.
 		/// </summary>
 		public static GameObject Find(string name, bool activeOnly)
 		{
@@ -160,7 +160,9 @@ namespace MyStalkerHost
 				k = index;
 				name = name.Substring(0, hash);
 			}
-			List<GameObject> named = Engine.LiveObjects().Where(go => go.name == name || go.name == name + "(Clone)").ToList();
+			bool prefix = name.EndsWith("*");
+			string stem = name.TrimEnd('*');
+			List<GameObject> named = Engine.LiveObjects().Where(go => prefix ? go.name.StartsWith(stem) : go.name == name || go.name == name + "(Clone)").ToList();
 			List<GameObject> matches = named.Where(go => go.activeInHierarchy).ToList();
 			if (!activeOnly && matches.Count < k) matches = named;
 			if (matches.Count >= k) return matches[k - 1];
@@ -185,11 +187,27 @@ namespace MyStalkerHost
 			foreach (GameObject go in roots) ShowTree(go, 0);
 		}
 
+		/// <summary>Prints go and its active children, leaving out places that only mark a spot and sprites drawing nothing (unless something shows under them).</summary>
 		static void ShowTree(GameObject go, int depth)
 		{
-			Engine.Print(new string(' ', depth * 2) + Describe(go));
+			var lines = new List<string>();
+			Collect(go, depth, lines);
+			foreach (string line in lines) Engine.Print(line);
+		}
+
+		static void Collect(GameObject go, int depth, List<string> lines)
+		{
+			int at = lines.Count;
 			foreach (Transform child in go.transform)
-				if (child.gameObject.activeSelf) ShowTree(child.gameObject, depth + 1);
+				if (child.gameObject.activeSelf) Collect(child.gameObject, depth + 1, lines);
+			if (lines.Count > at || !ShowsNothing(go) || depth == 0) lines.Insert(at, new string(' ', depth * 2) + Describe(go));
+		}
+
+		static bool ShowsNothing(GameObject go)
+		{
+			Component[] parts = go.GetComponents<Component>();
+			if (Build.Markers.Contains(go.name)) return parts.All(c => c is Transform);
+			return parts.Any(c => c is SpriteRenderer) && parts.All(c => c is Transform || c is SpriteRenderer sr && sr.sprite == null);
 		}
 
 		public static string Describe(GameObject go)

@@ -77,7 +77,7 @@ namespace MyStalkerHost
 				else if (f.FieldType == typeof(GameObject[]))
 					f.SetValue(pc, Enumerable.Range(1, 3).Select(i => Projectile(prefabName + "_" + f.Name.TrimEnd('s') + i)).ToArray());
 				else if (f.FieldType == typeof(Transform) && f.Name == "handPos")
-					f.SetValue(pc, Obj("handPos", root, 40, 60).transform);
+					f.SetValue(pc, Pos("handPos", root, 40, 60));
 			}
 			Fill(pc, root);
 			return root;
@@ -115,10 +115,10 @@ namespace MyStalkerHost
 			go.AddComponent<BoxCollider2D>().size = new Vector2(140, 220);
 			e.sprite = CharacterSprite(go, "Enemy", spritePrefix);
 			e.skinChangeScript = e.sprite.GetComponent<CharacterSkinChange>();
-			e.attackedPos = Obj("attackedPos", go, -100, 0).transform;
-			e.attackedPosRight = Obj("attackedPosRight", go, 100, 0).transform;
-			e.attackedPos2 = Obj("attackedPos2", go, 80, -20).transform;
-			e.weaponPos = Obj("weaponPos", go, 0, 60).transform;
+			e.attackedPos = Pos("attackedPos", go, -100, 0);
+			e.attackedPosRight = Pos("attackedPosRight", go, 100, 0);
+			e.attackedPos2 = Pos("attackedPos2", go, 80, -20);
+			e.weaponPos = Pos("weaponPos", go, 0, 60);
 			e.zapSprite = Comp<SpriteRenderer>("zapSprite", go);
 			e.charredBody = Comp<SpriteRenderer>("charredBody", go);
 			e.weaponObject = Comp<SpriteRenderer>("weaponObject", go, 0, 40);
@@ -134,10 +134,10 @@ namespace MyStalkerHost
 		static GameObject ScrollItem(string name, bool story)
 		{
 			GameObject root = Engine.NewPrefab(name);
-			if (story) root.AddComponent<UITexture>();
 			var item = root.AddComponent<GenericScrollItem>();
-			item.nextItemPos = Obj("nextItemPos", root, story ? 0 : 220, story ? -130 : 0).transform;
-			item.nextRowPos = Obj("nextRowPos", root, 0, -260).transform;
+			if (story) item.texture = root.AddComponent<UITexture>();
+			item.nextItemPos = Pos("nextItemPos", root, story ? 0 : 220, story ? -130 : 0);
+			item.nextRowPos = Pos("nextRowPos", root, 0, -260);
 			Fill(item, root);
 			Hide(item.goldStar, item.greyStar);
 			return root;

@@ -32,7 +32,6 @@ namespace MyStalkerHost
 		/// <summary>The reconnect button: pressing it (TouchOnReconnect) fetches the app settings again.</summary>
 		static void Reconnect()
 		{
-			Comp<UILabel>("ReconnectMessage", (Component)null, 540, 1100).text = "Network Error";
 			var sprite = Comp<UI2DSprite>("ReconnectButton", (Component)null, 540, 900);
 			sprite.gameObject.AddComponent<UIButton>();
 			sprite.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(400, 120);
@@ -83,7 +82,7 @@ namespace MyStalkerHost
 			ui.storyListScreen = Obj("storyListScreen", root);
 			Fill(ui, ui.storyListScreen, new[] { "storyPage1", "storyPage2", "storyNextButton", "storyList" });
 			ui.storyList.gameObject.AddComponent<UIScrollBar>();
-			ui.storyListStartPos = Obj("storyListStartPos", ui.storyListScreen, 540, 1500).transform;
+			ui.storyListStartPos = Pos("storyListStartPos", ui.storyListScreen, 540, 1500);
 			ui.storyListItemPrefab = Prefabs.StoryItem;
 
 			// The collection (menu 0).
@@ -91,7 +90,7 @@ namespace MyStalkerHost
 			Fill(ui, ui.collectionScreen, new[] { "tabBG", "collectionBG", "collectionBorder", "collectionScrollView", "collectionNextPage", "collectionPrevPage",
 				"collectionCompRate1", "collectionCompRate2", "mcUnlockedLabel", "enemyUnlockedLabel", "genericUnlockedLabel", "totalUnlockedLabel" });
 			ui.collectionScrollView.gameObject.AddComponent<UIScrollBar>();
-			ui.collectionStartPos = Obj("collectionStartPos", ui.collectionScreen, 320, 1400).transform;
+			ui.collectionStartPos = Pos("collectionStartPos", ui.collectionScreen, 320, 1400);
 			ui.collectionItemPrefab = Prefabs.CollectionItem;
 
 			ui.unlockPictureScreen = Obj("unlockPictureScreen", root);
@@ -184,7 +183,7 @@ namespace MyStalkerHost
 			panel.characterSprite = Comp<UI2DSprite>("characterSprite", panel);
 			panel.characterUIAnim = panel.characterSprite.gameObject.AddComponent<UI2DSpriteAnimation>();
 			panel.characterUIAnim.frames = Enumerable.Range(1, 3).Select(i => Sprite("main_" + i)).ToArray();
-			panel.ownPos = Enumerable.Range(1, 5).Select(i => Obj("ownPos" + i, panel, i * 150, 300).transform).ToArray();
+			panel.ownPos = Enumerable.Range(1, 5).Select(i => Pos("ownPos" + i, panel, i * 150, 300)).ToArray();
 			panel.ownJuzu = Comp<UITexture>("ownJuzu", panel).gameObject;
 			panel.soundSetting = Obj("soundSetting", panel);
 			Fill(panel, panel.soundSetting, new[] { "bgmTex", "soundTex" });
@@ -303,15 +302,15 @@ namespace MyStalkerHost
 
 			GameObject spawnPointsGO = Obj("spawnPointsGO", root);
 			for (int i = 0; i < 10; i++)
-				Obj("spawnPoint" + (i + 1), spawnPointsGO, 180 + (i % 5) * 180, i < 5 ? 900 : 500);
+				Pos("spawnPoint" + (i + 1), spawnPointsGO, 180 + (i % 5) * 180, i < 5 ? 900 : 500);
 
 			var gameplayCamera = Comp<Camera>("gameplayCamera", root);
 			GameObject gameplayRoot = Obj("gameplayRoot", root);
 			GameObject foregroundGO = Obj("foregroundGO", root);
-			GameObject mcSpawnPoint = Obj("mcSpawnPoint", root, -200, 700);
-			Transform mcIntroPos1 = Obj("mcIntroPos1", root, 250, 700).transform;
-			Transform mcIntroPos2 = Obj("mcIntroPos2", root, 540, 700).transform;
-			Transform outofscreenPos = Obj("outofscreenPos", root, 1300, 700).transform;
+			GameObject mcSpawnPoint = Pos("mcSpawnPoint", root, -200, 700).gameObject;
+			Transform mcIntroPos1 = Pos("mcIntroPos1", root, 250, 700);
+			Transform mcIntroPos2 = Pos("mcIntroPos2", root, 540, 700);
+			Transform outofscreenPos = Pos("outofscreenPos", root, 1300, 700);
 			GameObject blackenScreen = Obj("blackenScreen", root);
 			Hide(blackenScreen);
 
@@ -341,11 +340,11 @@ namespace MyStalkerHost
 		{
 			var tutorial = Comp<Tutorial>("Tutorial", parent);
 			tutorial.container = Obj("container", tutorial);
-			tutorial.mcInitialPos = Obj("mcInitialPos", tutorial.container, 300, 700).transform;
-			tutorial.touchBelowPos1 = Obj("touchBelowPos1", tutorial.container, 720, 520).transform;
-			tutorial.touchBelowPos2 = Obj("touchBelowPos2", tutorial.container, 720, 520).transform;
-			tutorial.touchStatus = Obj("touchStatus", tutorial.container, 900, 1700).transform;
-			tutorial.touchUsePheromone = Obj("touchUsePheromone", tutorial.container, 540, 1100).transform;
+			tutorial.mcInitialPos = Pos("mcInitialPos", tutorial.container, 300, 700);
+			tutorial.touchBelowPos1 = Pos("touchBelowPos1", tutorial.container, 720, 520);
+			tutorial.touchBelowPos2 = Pos("touchBelowPos2", tutorial.container, 720, 520);
+			tutorial.touchStatus = Pos("touchStatus", tutorial.container, 900, 1700);
+			tutorial.touchUsePheromone = Pos("touchUsePheromone", tutorial.container, 540, 1100);
 
 			GameObject dummy = Obj("dummyEnemy", tutorial.container, 720, 700);
 			CharacterData data = Prefabs.LoadXml<CharacterCollectionData>("character_info").Characters
@@ -381,11 +380,11 @@ namespace MyStalkerHost
 			ending.guySprite = ending.guy.AddComponent<SpriteRenderer>();
 			ending.guySprites = Enumerable.Range(1, 6).Select(i => Sprite("guy" + i)).ToArray();
 			ending.guySprite.sprite = ending.guySprites[0];
-			ending.MCPos1 = Obj("MCPos1", container, 420, 700).transform;
-			ending.MCPos2 = Obj("MCPos2", container, 200, 700).transform;
-			ending.momWalkToPos = Obj("momWalkToPos", container, 760, 700).transform;
-			ending.guyRunToPos = Obj("guyRunToPos", container, 300, 640).transform;
-			ending.guyJumpPos = Obj("guyJumpPos", container, 600, 950).transform;
+			ending.MCPos1 = Pos("MCPos1", container, 420, 700);
+			ending.MCPos2 = Pos("MCPos2", container, 200, 700);
+			ending.momWalkToPos = Pos("momWalkToPos", container, 760, 700);
+			ending.guyRunToPos = Pos("guyRunToPos", container, 300, 640);
+			ending.guyJumpPos = Pos("guyJumpPos", container, 600, 950);
 			ending.suprise = Obj("suprise", container, 420, 900);
 
 			ending.endingSequences = Obj("endingSequences", ending);
