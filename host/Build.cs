@@ -43,9 +43,10 @@ namespace MyStalkerHost
 
 		public static Transform Pos(string name, GameObject parent, float x = 0, float y = 0) => Pos(name, parent != null ? parent.transform : null, x, y);
 
-		public static Texture2D Tex(string name) => new Texture2D(1, 1) { name = name };
-		public static Sprite Sprite(string name) => new Sprite { name = name };
-		public static AudioClip Clip(string name) => new AudioClip { name = name };
+		/// <summary>Art and sound the inspector would point at: the engine's blank stand-in, named name.</summary>
+		public static Texture2D Tex(string name) => Resources.Load<Texture2D>("Inspector/" + name);
+		public static Sprite Sprite(string name) => Resources.Load<Sprite>("Inspector/" + name);
+		public static AudioClip Clip(string name) => Resources.Load<AudioClip>("Inspector/" + name);
 
 		public static void Hide(params Component[] objects)
 		{

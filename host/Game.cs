@@ -44,6 +44,7 @@ namespace MyStalkerHost
 			foreach (FieldInfo f in typeof(G).GetFields(BindingFlags.Public | BindingFlags.Static)) f.SetValue(null, null);
 			var queue = typeof(NativeAlert).GetField("alertQueue", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) as IList;
 			queue?.Clear();
+			typeof(RandomMove).GetField("_paused", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, false);
 		}
 
 		/// <summary>Carries out one command line; false when the program should end (quit, or the game quit).</summary>
@@ -71,7 +72,7 @@ namespace MyStalkerHost
 					break;
 				case "alert" when rest.Length > 0:
 					if (!(rest == "cancel" ? EtceteraAndroid.CancelAlert() : EtceteraAndroid.PressAlertButton(rest)))
-						Engine.Print("no alert button '" + rest + "'" + (EtceteraAndroid.CurrentAlert == null ? " (no alert on screen)" : " on " + EtceteraAndroid.CurrentAlert));
+						Engine.Print(EtceteraAndroid.CurrentAlert == null ? "no alert on screen" : "no alert button '" + rest + "'");
 					Frame();
 					break;
 				case "link" when words.Length == 3:
@@ -118,7 +119,7 @@ namespace MyStalkerHost
 
 		static void Tap(string name)
 		{
-			GameObject go = Find(name, true);
+			GameObject go = Find(name);
 			if (go == null) return;
 			Vector3 p = go.transform.position;
 			EasyTouch.Touch(new Vector2(p.x, p.y));
@@ -127,7 +128,7 @@ namespace MyStalkerHost
 
 		static void Press(string name, string method)
 		{
-			GameObject go = Find(name, false);
+			GameObject go = Find(name);
 			if (go == null) return;
 			go.SendMessage(method);
 			Frame();
@@ -135,7 +136,7 @@ namespace MyStalkerHost
 
 		static void Link(string name, string url)
 		{
-			GameObject go = Find(name, false);
+			GameObject go = Find(name);
 			if (go == null) return;
 			UniWebView view = go.GetComponentInChildren<UniWebView>(true);
 			if (view == null)
@@ -148,10 +149,10 @@ namespace MyStalkerHost
 		}
 
 		/// <summary>
-		/// The object named NAME (or NAME(Clone), as Instantiate names copies; NAME* matches names starting with NAME);
-		/// NAME#k picks the k-th of several, in creation order. Active objects first; for a press or link an inactive one will do when no active one matches.
+		/// The active object named NAME (or NAME(Clone), as Instantiate names copies; NAME* matches names starting with
+		/// NAME); NAME#k picks the k-th of several, in creation order. Only what is on screen can be touched or pressed.
 		/// </summary>
-		public static GameObject Find(string name, bool activeOnly)
+		public static GameObject Find(string name)
 		{
 			int k = 1;
 			int hash = name.LastIndexOf('#');
@@ -162,11 +163,11 @@ namespace MyStalkerHost
 			}
 			bool prefix = name.EndsWith("*");
 			string stem = name.TrimEnd('*');
-			List<GameObject> named = Engine.LiveObjects().Where(go => prefix ? go.name.StartsWith(stem) : go.name == name || go.name == name + "(Clone)").ToList();
-			List<GameObject> matches = named.Where(go => go.activeInHierarchy).ToList();
-			if (!activeOnly && matches.Count < k) matches = named;
+			List<GameObject> matches = Engine.LiveObjects()
+				.Where(go => go.activeInHierarchy && (prefix ? go.name.StartsWith(stem) : go.name == name || go.name == name + "(Clone)"))
+				.ToList();
 			if (matches.Count >= k) return matches[k - 1];
-			Engine.Print("no " + (activeOnly ? "active " : "") + "object named " + name + (k > 1 ? " #" + k : ""));
+			Engine.Print("no active object named " + name + (k > 1 ? " #" + k : ""));
 			return null;
 		}
 
@@ -180,7 +181,7 @@ namespace MyStalkerHost
 				roots = Engine.LiveObjects().Where(go => go.transform.parent == null && go.activeSelf);
 			else
 			{
-				GameObject go = Find(name, true);
+				GameObject go = Find(name);
 				if (go == null) return;
 				roots = new[] { go };
 			}

@@ -75,7 +75,7 @@ namespace MyStalkerHost
 				if (f.FieldType == typeof(GameObject) && f.Name.EndsWith("Prefab"))
 					f.SetValue(pc, Projectile(prefabName + "_" + f.Name.Substring(0, f.Name.Length - "Prefab".Length)));
 				else if (f.FieldType == typeof(GameObject[]))
-					f.SetValue(pc, Enumerable.Range(1, 3).Select(i => Projectile(prefabName + "_" + f.Name.TrimEnd('s') + i)).ToArray());
+					f.SetValue(pc, Enumerable.Range(1, 3).Select(i => Projectile(prefabName + "_" + f.Name.Replace("Prefabs", "") + i)).ToArray());
 				else if (f.FieldType == typeof(Transform) && f.Name == "handPos")
 					f.SetValue(pc, Pos("handPos", root, 40, 60));
 			}

@@ -96,8 +96,8 @@ namespace MyStalkerHost
 			ui.unlockPictureScreen = Obj("unlockPictureScreen", root);
 			Fill(ui, ui.unlockPictureScreen, new[] { "unlockPictureSprite" });
 
-			ui.profileScreenMC = ProfileScreen("profileScreenMC", root);
-			ui.profileScreenEnemy = ProfileScreen("profileScreenEnemy", root);
+			ui.profileScreenMC = ProfileScreen("profileScreenMC", root, "killCountLabel");
+			ui.profileScreenEnemy = ProfileScreen("profileScreenEnemy", root, "attack1Label", "attack2Label");
 			ui.newCharacterScreen = NewCharacterScreen(root);
 			ui.ingameDialog = IngameDialog(root);
 			ui.statusPanel = StatusPanel(root);
@@ -134,8 +134,8 @@ namespace MyStalkerHost
 			return button;
 		}
 
-		/// <summary>One character's profile (menus 2 and 3): everything shows inside container.</summary>
-		static ProfileScreen ProfileScreen(string name, GameObject parent)
+		/// <summary>One character's profile (menus 2 and 3): everything shows inside container. The main characters' page has attacks, the others' a kill count.</summary>
+		static ProfileScreen ProfileScreen(string name, GameObject parent, params string[] unused)
 		{
 			var screen = Comp<ProfileScreen>(name, parent);
 			screen.container = Obj("container", screen);
@@ -143,7 +143,7 @@ namespace MyStalkerHost
 			screen.stalkerStars = Stars("stalkerStars", screen.container);
 			screen.unlock1 = LockButton("unlock1", screen.container);
 			screen.unlock2 = LockButton("unlock2", screen.container);
-			Fill(screen, screen.container);
+			Fill(screen, screen.container, skip: unused);
 			Hide(screen.container);
 			return screen;
 		}
@@ -329,7 +329,7 @@ namespace MyStalkerHost
 			gc.mcIntroPos2 = mcIntroPos2;
 			gc.outofscreenPos = outofscreenPos;
 			gc.blackenScreen = blackenScreen;
-			gc.pickLayer = 1 << Prefabs.EnemyLayer;
+			gc.pickLayer = new LayerMask { value = 1 << Prefabs.EnemyLayer };
 			gc.enemyPrefab = Prefabs.Enemy;
 			gc.tutorial = tutorial;
 			gc.endingCutscene = ending;

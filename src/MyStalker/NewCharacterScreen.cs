@@ -68,7 +68,6 @@ public class NewCharacterScreen : MonoBehaviour {
 
 	public void OpenCollection() {
 		container.SetActive(false);
-		G.UI.OpenScreen((int)ScreenType.Book);
 		G.UI.OnOpenCollectionBook();
 		G.UI.OpenScreen((int)ScreenType.BookEnemy);
 		G.UI.profileScreenEnemy.ShowInfo(data.Type, data.ID);

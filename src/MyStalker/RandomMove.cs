@@ -8,7 +8,8 @@ namespace MyStalker
 	/// A character's wandering: rest, take one of GameMaster.DIRECTIONS, and when a step of
 	/// MOVE_CHECK_RANGE that way ends inside GameController.floor, walk there; then rest again.
 	/// PauseAllRandomMove holds every mover where it stands (a walking one turns idle) until
-	/// ResumeAllRandomMove; a held mover touches neither its position nor its animation.
+	/// ResumeAllRandomMove, movers made meanwhile too; a held mover touches neither its position
+	/// nor its animation.
 	/// </summary>
 	public class RandomMove : MonoBehaviour
 	{
@@ -17,10 +18,10 @@ namespace MyStalker
 		private const float MAX_REST_TIME = 3f;
 
 		private static List<RandomMove> _movers = new List<RandomMove>();
+		private static bool _paused;
 
 		private Character _character;
 		private Coroutine _coroutine;
-		private bool _paused;
 		private bool _walking;
 		private Vector3 _target;
 
@@ -38,10 +39,10 @@ namespace MyStalker
 
 		public static void PauseAllRandomMove()
 		{
+			_paused = true;
 			_movers.RemoveAll(m => m == null);
 			foreach (RandomMove mover in _movers)
 			{
-				mover._paused = true;
 				if (mover._walking)
 				{
 					mover._walking = false;
@@ -52,9 +53,7 @@ namespace MyStalker
 
 		public static void ResumeAllRandomMove()
 		{
-			_movers.RemoveAll(m => m == null);
-			foreach (RandomMove mover in _movers)
-				mover._paused = false;
+			_paused = false;
 		}
 
 		public void StartMoving()

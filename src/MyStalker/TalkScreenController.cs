@@ -394,7 +394,7 @@ namespace MyStalker {
 			if (spriteName.Trim() == string.Empty) {
 				manSprite.sprite2D = null;
 			} else {
-				manSprite.sprite2D = Resources.Load("Textures/Talk Page/3_talkHuman/" + spriteName) as Sprite;
+				manSprite.sprite2D = Resources.Load("Textures/Talk Page/3_talkHuman/" + spriteName, typeof(Sprite)) as Sprite;
 			}
 		}
 		

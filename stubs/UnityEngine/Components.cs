@@ -1,4 +1,4 @@
-// Stand-in for Unity's built-in components (Camera, AudioSource, Animator, Renderer/SpriteRenderer, 2D colliders) and Physics2D picking: they hold their state; no rendering or sound.
+// Stand-in for Unity's built-in components (Camera, AudioSource, Animator, Renderer/SpriteRenderer, 2D colliders), Physics2D picking and the Android bridge (AndroidJavaClass/Object): they hold their state or print; no rendering, sound or device.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,10 +7,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public static Camera main => Engine.LiveObjects().Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.isActiveAndEnabled);
         /// <summary>Screen and world map one to one.</summary>
         public Ray ScreenPointToRay(Vector3 screenPoint) => new Ray(new Vector3(screenPoint.x, screenPoint.y, transform.position.z), new Vector3(0, 0, 1));
-        public Vector3 WorldToScreenPoint(Vector3 world) => world;
     }
 
     public class AudioSource : Behaviour

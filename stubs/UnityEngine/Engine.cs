@@ -24,7 +24,6 @@ namespace UnityEngine
         static readonly List<Coroutine> running = new List<Coroutine>();
         static readonly List<(MonoBehaviour target, string method, double at, int frame)> invokes = new List<(MonoBehaviour, string, double, int)>();
         static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        static readonly Dictionary<KeyCode, int> keyDownFrame = new Dictionary<KeyCode, int>();
         static bool building;
         internal static string pendingLevel;
         internal static double time;
@@ -68,8 +67,8 @@ namespace UnityEngine
         {
             frame++;
             time += FrameStep;
-            foreach (Component c in comps.ToArray())
-                if (c.awoken && !c.started && Enabled(c) && Live(c.gameObject))
+            for (int i = 0; i < comps.Count; i++) // a Start that makes objects starts them in the same frame
+                if (comps[i] is Component c && c.awoken && !c.started && Enabled(c) && Live(c.gameObject))
                 {
                     c.started = true;
                     MethodInfo m = FindMethod(c.GetType(), "Start", 0);
@@ -119,11 +118,9 @@ namespace UnityEngine
 
         public static void SetKey(KeyCode key, bool down)
         {
-            if (down && keysHeld.Add(key)) keyDownFrame[key] = frame + 1;
-            if (!down) keysHeld.Remove(key);
+            if (down) keysHeld.Add(key); else keysHeld.Remove(key);
         }
         internal static bool KeyHeld(KeyCode key) => keysHeld.Contains(key);
-        internal static bool KeyDown(KeyCode key) => keysHeld.Contains(key) && keyDownFrame.TryGetValue(key, out int f) && f == frame;
 
         /// <summary>Scene objects (not assets), in creation order, not destroyed (active or not).</summary>
         public static IEnumerable<GameObject> LiveObjects() => objects.Where(go => !go.destroyed && !go.IsAsset).ToList();
@@ -133,7 +130,7 @@ namespace UnityEngine
             foreach (GameObject go in objects) go.destroyed = true;
             foreach (Component c in comps) c.destroyed = true;
             objects.Clear(); comps.Clear(); pendingDestroy.Clear(); running.Clear(); invokes.Clear();
-            scenes.Clear(); prefabs.Clear(); keysHeld.Clear(); keyDownFrame.Clear();
+            scenes.Clear(); prefabs.Clear(); keysHeld.Clear();
             time = 0; frame = 0; building = false; pendingLevel = null; QuitRequested = false;
             Application.loadedLevelName = "";
             PlayerPrefs.Forget();
@@ -153,7 +150,7 @@ namespace UnityEngine
             if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             Print(e.GetType().Name + ": " + e.Message);
             foreach (string line in (e.StackTrace ?? "").Split('\n').Select(l => l.Trim())
-                         .Where(l => !l.StartsWith("at System.") && !l.StartsWith("at InvokeStub_")).Take(3))
+                         .Where(l => !l.StartsWith("at System.") && !l.StartsWith("at InvokeStub_") && !l.StartsWith("at UnityEngine.Engine.")).Take(3))
                 Print("  " + line);
         }
 

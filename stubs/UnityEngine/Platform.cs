@@ -17,7 +17,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Print(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Engine.Print("Warning: " + message);
         public static void LogError(object message) => Engine.Print("Error: " + message);
         public static void LogException(Exception e) => Engine.LogException(e);
     }
@@ -51,7 +50,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKey(KeyCode key) => Engine.KeyHeld(key);
-        public static bool GetKeyDown(KeyCode key) => Engine.KeyDown(key);
     }
 
     public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
