@@ -18,7 +18,7 @@ namespace MyStalker.Tests
 		public void StartFetchesTheConfigAndShowsTheSeededPicksThenTheLevelsInterstitial()
 		{
 			UnityEngine.Random.InitState(14);
-			using var game = new TestGame(null, Save);
+			using var game = new TestGame(Save);
 			string start = game.Log;
 			Assert.Contains("WWW GET http://ads.example/stalker/ad/adConfJapanese.txt", start);
 			Assert.Contains("new Banner ad: http://ads.example/stalker/ad/banner.html", start);
@@ -48,7 +48,7 @@ namespace MyStalker.Tests
 				Directory.CreateDirectory(Path.GetDirectoryName(copy));
 				File.Copy(file, copy);
 			}
-			using var game = new TestGame(server, Save);
+			using var game = new TestGame(Save, server);
 			game.Run("wait 1");
 			Assert.Equal(2, G.GM.listInterAds.Count);
 			File.WriteAllText(Path.Combine(server, "ads.example/stalker/ad/adConfJapanese.txt"),
@@ -66,7 +66,7 @@ namespace MyStalker.Tests
 		[Fact]
 		public void TheInterstitialShowsOnTheThirdReturnToTheGameThenEveryFifth()
 		{
-			using var game = new TestGame(null, "level=5", "tutorial=1", "tutorial2=1");
+			using var game = new TestGame("level=5", "tutorial=1", "tutorial2=1");
 			ReachGameplay(game);
 			game.Run("alert あとで", "wait 1");
 			foreach (int returns in new[] { 3, 5 })

@@ -8,7 +8,7 @@ namespace MyStalker.Tests
 		static TestGame StartAt(int level)
 		{
 			UnityEngine.Random.InitState(15);
-			var game = new TestGame(null, "level=" + level, "exp=897", "tutorial=1", "tutorial2=1");
+			var game = new TestGame("level=" + level, "exp=897", "tutorial=1", "tutorial2=1");
 			game.Run("wait 3", "alert 閉じる");
 			return game;
 		}

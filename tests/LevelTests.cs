@@ -8,7 +8,7 @@ namespace MyStalker.Tests
 		static TestGame Play(int level, int exp, int seed)
 		{
 			UnityEngine.Random.InitState(seed);
-			var game = new TestGame(null, "level=" + level, "exp=" + exp, "tutorial=1", "tutorial2=1");
+			var game = new TestGame("level=" + level, "exp=" + exp, "tutorial=1", "tutorial2=1");
 			game.Run("wait 1.5");
 			return game;
 		}

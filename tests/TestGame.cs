@@ -13,9 +13,10 @@ namespace MyStalker.Tests
 		public readonly string DataFolder = Directory.CreateTempSubdirectory("mystalker").FullName;
 		readonly StringBuilder log = new StringBuilder();
 
-		public TestGame(params string[] prefs) : this(null, prefs) { }
+		public TestGame(params string[] prefs) : this(prefs, null) { }
 
-		public TestGame(string server, params string[] prefs)
+		/// <summary>The same, with the remote servers' files read from the folder server.</summary>
+		public TestGame(string[] prefs, string server)
 		{
 			if (prefs.Length > 0)
 				File.WriteAllLines(Path.Combine(DataFolder, "PlayerPrefs.txt"), prefs);

@@ -506,7 +506,7 @@ namespace MyStalker
             if (G.Profile.CurrentLevel < 16)            //Book page no change
             {
                 collectionCompRate1.SetActive(false);
-                collectionCompRate1.SetActive(false);
+                collectionCompRate2.SetActive(false);
                 collectionNextPage.SetActive(false);
                 collectionPrevPage.SetActive(false);
             }
