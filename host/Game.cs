@@ -51,7 +51,7 @@ namespace MyStalkerHost
 		public static bool Run(string commandLine)
 		{
 			string line = (commandLine ?? "").Trim();
-			if (line.Length == 0 || line.StartsWith("#")) return !Engine.QuitRequested;
+			if (line.Length == 0) return !Engine.QuitRequested;
 			string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			string command = words[0].ToLowerInvariant();
 			string rest = line.Substring(words[0].Length).Trim();
@@ -59,7 +59,6 @@ namespace MyStalkerHost
 			switch (command)
 			{
 				case "quit":
-				case "exit":
 					return false;
 				case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
 					Wait(seconds);
@@ -102,13 +101,8 @@ namespace MyStalkerHost
 		/// <summary>Game time in frames; while the app is in the background, real time passes instead (the game measures its time away with the clock).</summary>
 		static void Wait(float seconds)
 		{
-			if (paused)
-			{
-				Thread.Sleep(TimeSpan.FromSeconds(seconds));
-				return;
-			}
-			int frames = (int)Math.Round(seconds / Engine.FrameStep);
-			for (int i = 0; i < frames && !Engine.QuitRequested; i++) Engine.Frame();
+			if (paused) Thread.Sleep(TimeSpan.FromSeconds(seconds));
+			else Engine.RunFor(seconds);
 		}
 
 		/// <summary>A touch or button press happens within a frame: the game answers it in the frame that follows.</summary>
@@ -185,17 +179,12 @@ namespace MyStalkerHost
 				if (go == null) return;
 				roots = new[] { go };
 			}
-			foreach (GameObject go in roots) ShowTree(go, 0);
-		}
-
-		/// <summary>Prints go and its active children, leaving out places that only mark a spot and sprites drawing nothing (unless something shows under them).</summary>
-		static void ShowTree(GameObject go, int depth)
-		{
 			var lines = new List<string>();
-			Collect(go, depth, lines);
+			foreach (GameObject go in roots) Collect(go, 0, lines);
 			foreach (string line in lines) Engine.Print(line);
 		}
 
+		/// <summary>Adds go and its active children, leaving out places that only mark a spot and sprites drawing nothing (unless something shows under them).</summary>
 		static void Collect(GameObject go, int depth, List<string> lines)
 		{
 			int at = lines.Count;

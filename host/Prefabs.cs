@@ -21,19 +21,12 @@ namespace MyStalkerHost
 
 		public static GameObject Enemy, Mom, StoryItem, CollectionItem;
 
-		/// <summary>The Resources paths registered, for the README and the tests.</summary>
-		public static readonly List<string> Registered = new List<string>();
-
 		public static void RegisterAll()
 		{
-			Registered.Clear();
+			var registered = new HashSet<string>();
 			foreach (LevelSequences level in LoadXml<LevelData>("level_data").Levels)
-			{
-				string path = "Prefabs/MC/" + level.MainCharacterPrefab;
-				if (Registered.Contains(path)) continue;
-				Engine.RegisterPrefab(path, MainCharacter(level.MainCharacterPrefab, level.Level));
-				Registered.Add(path);
-			}
+				if (registered.Add(level.MainCharacterPrefab))
+					Engine.RegisterPrefab("Prefabs/MC/" + level.MainCharacterPrefab, MainCharacter(level.MainCharacterPrefab, level.Level));
 
 			Enemy = Engine.NewPrefab("Enemy");
 			EnemyBody<EnemyCharacter>(Enemy, "enemy");

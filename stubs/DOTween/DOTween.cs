@@ -12,8 +12,8 @@ namespace DG.Tweening
 
     /// <summary>Linear, or DOTween's default easing curve (OutQuad).</summary>
     public enum Ease { OutQuad, Linear }
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum LogBehaviour { ErrorsOnly }
+    public enum RotateMode { FastBeyond360 }
 
     public class Tween
     {
@@ -26,8 +26,6 @@ namespace DG.Tweening
         internal Action<float> apply;
     }
 
-    public class Tweener : Tween { }
-
     public static class DOTween
     {
         static readonly List<Tween> tweens = new List<Tween>();
@@ -37,34 +35,24 @@ namespace DG.Tweening
             => DOTweenComponent.Ensure();
 
         /// <summary>A tween with no target from startValue to endValue.</summary>
-        public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
+        public static Tween To(DOSetter<float> setter, float startValue, float endValue, float duration)
             => Add(null, duration, () => f => setter(startValue + (endValue - startValue) * f));
 
-        /// <summary>Stops the target's tweens (complete: jumping to their end first). Returns how many.</summary>
-        public static int Kill(object target, bool complete = false)
+        /// <summary>Stops the target's tweens without completing them.</summary>
+        public static void Kill(object target)
         {
-            int n = 0;
-            foreach (Tween t in tweens.ToArray())
-                if (ReferenceEquals(t.target, target))
-                {
-                    if (complete) Finish(t); else Remove(t);
-                    n++;
-                }
-            return n;
+            foreach (Tween t in tweens.ToArray()) if (ReferenceEquals(t.target, target)) Remove(t);
         }
 
-        public static int Pause(object target)
+        public static void Pause(object target)
         {
-            int n = 0;
-            foreach (Tween t in tweens)
-                if (ReferenceEquals(t.target, target) && !t.paused) { t.paused = true; n++; }
-            return n;
+            foreach (Tween t in tweens) if (ReferenceEquals(t.target, target)) t.paused = true;
         }
 
-        internal static Tweener Add(object target, float duration, Func<Action<float>> startup)
+        internal static Tween Add(object target, float duration, Func<Action<float>> startup)
         {
             DOTweenComponent.Ensure();
-            var t = new Tweener { target = target, duration = duration, startup = startup };
+            var t = new Tween { target = target, duration = duration, startup = startup };
             tweens.Add(t);
             return t;
         }
@@ -118,51 +106,42 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
+        public static Tween DOMove(this Transform target, Vector3 endValue, float duration)
             => DOTween.Add(target, duration, () => { Vector3 s = target.position; return f => target.position = s + (endValue - s) * f; });
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
+        public static Tween DOMoveX(this Transform target, float endValue, float duration)
             => DOTween.Add(target, duration, () =>
             {
                 float s = target.position.x;
                 return f => { Vector3 p = target.position; p.x = s + (endValue - s) * f; target.position = p; };
             });
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
+        public static Tween DOLocalMove(this Transform target, Vector3 endValue, float duration)
             => DOTween.Add(target, duration, () => { Vector3 s = target.localPosition; return f => target.localPosition = s + (endValue - s) * f; });
 
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
+        public static Tween DOLocalMoveX(this Transform target, float endValue, float duration)
             => DOTween.Add(target, duration, () =>
             {
                 float s = target.localPosition.x;
                 return f => { Vector3 p = target.localPosition; p.x = s + (endValue - s) * f; target.localPosition = p; };
             });
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
+        public static Tween DOLocalMoveY(this Transform target, float endValue, float duration)
             => DOTween.Add(target, duration, () =>
             {
                 float s = target.localPosition.y;
                 return f => { Vector3 p = target.localPosition; p.y = s + (endValue - s) * f; target.localPosition = p; };
             });
 
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
             => DOTween.Add(target, duration, () => { Vector3 s = target.localScale; return f => target.localScale = s + (endValue - s) * f; });
 
-        /// <summary>Fast: the shortest way to the end angles; FastBeyond360: to the end angles as given; *AxisAdd: by the given angles.</summary>
-        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-            => DOTween.Add(target, duration, () =>
-            {
-                Vector3 s = target.localEulerAngles;
-                Vector3 d = mode == RotateMode.FastBeyond360 ? endValue - s
-                          : mode == RotateMode.Fast ? new Vector3(Shortest(endValue.x - s.x), Shortest(endValue.y - s.y), Shortest(endValue.z - s.z))
-                          : endValue;
-                return f => target.localEulerAngles = s + d * f;
-            });
-
-        static float Shortest(float delta) => ((delta % 360f) + 540f) % 360f - 180f;
+        /// <summary>FastBeyond360: to the end angles as given, the whole way round.</summary>
+        public static Tween DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
+            => DOTween.Add(target, duration, () => { Vector3 s = target.localEulerAngles; return f => target.localEulerAngles = s + (endValue - s) * f; });
 
         /// <summary>Stops the tweens whose target is this very component (not its transform's).</summary>
-        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
-        public static int DOPause(this Component target) => DOTween.Pause(target);
+        public static void DOKill(this Component target) => DOTween.Kill(target);
+        public static void DOPause(this Component target) => DOTween.Pause(target);
     }
 }

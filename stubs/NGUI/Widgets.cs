@@ -1,5 +1,5 @@
 // Stand-in for NGUI's widgets and panels: components that hold what the scripts set (text, texture, sprite, colour,
-// alpha, size, depth, button state, slider and scroll bar values). Nothing is drawn.
+// alpha, size, button state, slider and scroll bar values). Nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -8,7 +8,6 @@ public class UIWidget : MonoBehaviour
     public float alpha { get => color.a; set => color.a = value; }
     public int width = 100;
     public int height = 100;
-    public int depth;
 }
 
 public class UILabel : UIWidget

@@ -13,14 +13,12 @@ public struct UniWebViewEdgeInsets
     {
         this.top = top; this.left = left; this.bottom = bottom; this.right = right;
     }
-    public override string ToString() => $"(top {top}, left {left}, bottom {bottom}, right {right})";
 }
 
-/// <summary>A link the page sent: scheme://path?key=value&amp;...</summary>
+/// <summary>A link the page sent: scheme://path?query</summary>
 public class UniWebViewMessage
 {
     public string rawMessage, scheme, path;
-    public Dictionary<string, string> args = new Dictionary<string, string>();
 
     public UniWebViewMessage(string raw)
     {
@@ -30,14 +28,6 @@ public class UniWebViewMessage
         string rest = sep < 0 ? raw : raw.Substring(sep + 3);
         int query = rest.IndexOf('?');
         path = Uri.UnescapeDataString(query < 0 ? rest : rest.Substring(0, query));
-        if (query < 0) return;
-        foreach (string pair in rest.Substring(query + 1).Split('&'))
-        {
-            if (pair.Length == 0) continue;
-            int eq = pair.IndexOf('=');
-            string key = Uri.UnescapeDataString(eq < 0 ? pair : pair.Substring(0, eq));
-            args[key] = eq < 0 ? "" : Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
-        }
     }
 }
 
@@ -55,14 +45,11 @@ public class UniWebView : MonoBehaviour
     public bool backButtonEnable = true;
     public bool autoShowWhenLoadComplete;
     readonly HashSet<string> schemes = new HashSet<string> { "uniwebview" };
-    bool spinner = true, transparent;
+    bool shown;
     string shownUrl;
 
-    /// <summary>Stand-in only: whether the view is on screen.</summary>
-    public bool IsShown { get; private set; }
-
-    public void SetShowSpinnerWhenLoading(bool show) => spinner = show;
-    public void SetTransparentBackground(bool transparent) => this.transparent = transparent;
+    public void SetShowSpinnerWhenLoading(bool show) { }
+    public void SetTransparentBackground(bool transparent) { }
     public void AddUrlScheme(string scheme) => schemes.Add(scheme);
     public void RemoveUrlScheme(string scheme) => schemes.Remove(scheme);
 
@@ -81,29 +68,29 @@ public class UniWebView : MonoBehaviour
 
     public void Show()
     {
-        if (IsShown && shownUrl == url) return;
-        IsShown = true;
+        if (shown && shownUrl == url) return;
+        shown = true;
         shownUrl = url;
         Engine.Print("WEBVIEW " + name + " show " + url);
     }
 
     public void Hide()
     {
-        if (!IsShown) return;
-        IsShown = false;
+        if (!shown) return;
+        shown = false;
         Engine.Print("WEBVIEW " + name + " hide");
     }
 
     /// <summary>A shown view has the focus: the phone's back key reaches it as Android key code 4.</summary>
     void Update()
     {
-        if (IsShown && Input.GetKey(KeyCode.Escape)) OnReceivedKeyCode?.Invoke(this, 4);
+        if (shown && Input.GetKey(KeyCode.Escape)) OnReceivedKeyCode?.Invoke(this, 4);
     }
 
     /// <summary>Host hook: a tap on a link inside the view.</summary>
     public void TapLink(string link)
     {
-        if (!IsShown)
+        if (!shown)
         {
             Engine.Print("WEBVIEW " + name + " is not shown: no link to tap");
             return;

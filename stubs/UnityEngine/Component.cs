@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour: lifecycle state, coroutines and Invoke.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -30,19 +29,16 @@ namespace UnityEngine
             get => enabledSelf;
             set { if (value != enabledSelf) { enabledSelf = value; Engine.EnabledChanged(this); } }
         }
-        public bool isActiveAndEnabled => enabledSelf && !destroyed && gameObject.activeInHierarchy;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
     /// <summary>A running coroutine: a stack of enumerators and what the top one waits for.</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly string methodName;
@@ -57,7 +53,7 @@ namespace UnityEngine
             this.owner = owner; this.methodName = methodName; stack.Push(routine);
         }
         internal bool Ready => (waitWww == null || waitWww.isDone) && (waitFor == null || waitFor.done)
-                               && Time.timeAsDouble + 1e-6 >= resumeAt && Time.frameCount > resumeFrame;
+                               && Engine.time + 1e-6 >= resumeAt && Engine.frame > resumeFrame;
     }
 
     public class MonoBehaviour : Behaviour

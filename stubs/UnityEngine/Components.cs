@@ -1,4 +1,4 @@
-// Stand-in for Unity's built-in components (Camera, AudioSource, Animator, Renderer/SpriteRenderer, 2D colliders), Physics2D picking and the Android bridge (AndroidJavaClass/Object): they hold their state or print; no rendering, sound or device.
+// Stand-in for Unity's built-in components (Camera, AudioSource, Animator, SpriteRenderer, 2D colliders), Physics2D picking and the Android bridge (AndroidJavaClass/Object): they hold their state or print; no rendering, sound or device.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -15,14 +15,11 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
-        /// <summary>The clip last given to PlayOneShot.</summary>
-        public AudioClip lastOneShot;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip shot, float volumeScale = 1f) => lastOneShot = shot;
+        public void PlayOneShot(AudioClip shot, float volumeScale = 1f) { }
     }
 
     public class Animator : Behaviour
@@ -34,14 +31,10 @@ namespace UnityEngine
         public void StopPlayback() { }
     }
 
-    public class Renderer : Component
+    public class SpriteRenderer : Component
     {
         public bool enabled = true;
         public int sortingOrder;
-    }
-
-    public class SpriteRenderer : Renderer
-    {
         public Sprite sprite;
     }
 
@@ -139,8 +132,6 @@ namespace UnityEngine
         static T As<T>(object v) => v is T t ? t : default;
         public T GetStatic<T>(string field) => As<T>(Answer(field, null));
         public void CallStatic(string method, params object[] args) => Answer(method, args);
-        public T CallStatic<T>(string method, params object[] args) => As<T>(Answer(method, args));
-        public void Call(string method, params object[] args) => Answer(method, args);
         public T Call<T>(string method, params object[] args) => As<T>(Answer(method, args));
         public void Dispose() { }
     }

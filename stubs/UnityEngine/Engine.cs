@@ -102,7 +102,7 @@ namespace UnityEngine
         public static void RunFor(float seconds)
         {
             int frames = (int)Math.Round(seconds / FrameStep);
-            for (int i = 0; i < frames; i++) Frame();
+            for (int i = 0; i < frames && !QuitRequested; i++) Frame();
         }
 
         /// <summary>OnApplicationPause(paused), then OnApplicationFocus(!paused), to every live enabled component that has them.</summary>

@@ -17,7 +17,6 @@ namespace UnityEngine
         /// <summary>Under an Engine.NewPrefab root: an asset, never woken or updated.</summary>
         internal bool IsAsset => transform.root.gameObject.assetRoot;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true, null) { Engine.Woken(this); }
 
         internal GameObject(string name, bool active, Transform parent)
@@ -46,8 +45,7 @@ namespace UnityEngine
         {
             if (type == typeof(Transform)) return transform;
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in req.types)
-                    if (GetComponent(t) == null) Attach(t, wake);
+                if (GetComponent(req.type) == null) Attach(req.type, wake);
             var c = (Component)Activator.CreateInstance(type, true);
             c.Bind(this);
             components.Add(c);

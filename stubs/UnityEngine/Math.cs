@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public override string ToString() => $"({x:F1}, {y:F1})";
@@ -64,17 +63,15 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
         public static float Clamp01(float v) => v < 0f ? 0f : v > 1f ? 1f : v;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public struct LayerMask
     {
         public int value;
         public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Random
     {

@@ -32,16 +32,15 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) => Clone(original, null);
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original);
 
         // ---- cloning ----
-        static Object Clone(Object original, Transform parent)
+        static Object Clone(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject root = CloneObjects(srcRoot, parent, map);
+            GameObject root = CloneObjects(srcRoot, null, map);
             root.name = srcRoot.name + "(Clone)";
             foreach (var pair in new List<KeyValuePair<object, object>>(map))
                 if (pair.Key is Component src && !(src is Transform)) CopyFields(src, pair.Value, src.GetType(), map);
@@ -112,8 +111,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public readonly Type[] types;
-        public RequireComponent(Type type) { types = new[] { type }; }
-        public RequireComponent(Type type, Type type2) { types = new[] { type, type2 }; }
+        public readonly Type type;
+        public RequireComponent(Type type) { this.type = type; }
     }
 }

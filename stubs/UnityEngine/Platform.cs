@@ -9,16 +9,12 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.FrameStep;
-        public static float time => (float)Engine.time;
-        public static double timeAsDouble => Engine.time;
-        public static int frameCount => Engine.frame;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Engine.Print(message?.ToString() ?? "Null");
         public static void LogError(object message) => Engine.Print("Error: " + message);
-        public static void LogException(Exception e) => Engine.LogException(e);
     }
 
     public static class Application
@@ -52,7 +48,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => Engine.KeyHeld(key);
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { InversedLarge }
 
     public static class Handheld
     {

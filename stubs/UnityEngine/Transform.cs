@@ -36,18 +36,6 @@ namespace UnityEngine
             if (wasActive != gameObject.activeInHierarchy) Engine.ActivationChanged(gameObject, !wasActive);
         }
 
-        /// <summary>A child by name, or a path of names separated by '/'.</summary>
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.children.Find(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
-
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 }
