@@ -7,7 +7,7 @@ namespace MyStalkerHost
 	/// <summary>`dotnet run --project host`: starts the game, then reads one command a line from standard input until quit, the end of input, or the game quits.</summary>
 	public static class Program
 	{
-		public static int Main(string[] args)
+		public static void Main()
 		{
 			Console.OutputEncoding = Encoding.UTF8;
 			Console.InputEncoding = Encoding.UTF8;
@@ -15,7 +15,6 @@ namespace MyStalkerHost
 			string line;
 			while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 				if (!Game.Run(line)) break;
-			return 0;
 		}
 	}
 }

@@ -34,7 +34,6 @@ public class UIPanel : MonoBehaviour
 /// <summary>The normal-state sprite also shows on the button's own UI2DSprite, as NGUI swaps it in.</summary>
 public class UIButton : MonoBehaviour
 {
-    public bool isEnabled = true;
     Sprite normal;
     public Sprite normalSprite2D
     {
@@ -43,7 +42,7 @@ public class UIButton : MonoBehaviour
         {
             normal = value;
             UI2DSprite sprite = GetComponent<UI2DSprite>();
-            if (sprite != null && isEnabled) sprite.sprite2D = value;
+            if (sprite != null) sprite.sprite2D = value;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Component, Behaviour and MonoBehaviour: lifecycle state, coroutines and Invoke.
+// Stand-in for Unity's Component, Behaviour, MonoBehaviour, WaitForSeconds and Coroutine: lifecycle state, coroutines and Invoke.
 using System.Collections;
 using System.Collections.Generic;
 

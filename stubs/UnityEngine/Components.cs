@@ -56,8 +56,7 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
-        public override Bounds bounds => new Bounds(transform.position + (Vector3)offset, size);
+        public override Bounds bounds => new Bounds(transform.position, size);
     }
 
     public class PolygonCollider2D : Collider2D
@@ -106,10 +105,10 @@ namespace UnityEngine
 
     /// <summary>Android plug-in bridge: prints each call. UnityPlayer.currentActivity and getPackageManager give objects;
     /// getLaunchIntentForPackage(pkg) gives one only for a package in env MYSTALKER_INSTALLED_APPS (comma separated).</summary>
-    public class AndroidJavaObject : System.IDisposable
+    public class AndroidJavaObject
     {
         protected readonly string label;
-        public AndroidJavaObject(string className, params object[] args) { label = className; }
+        public AndroidJavaObject(string className) { label = className; }
 
         protected static string Show(object[] args) => string.Join(", ", (args ?? new object[0]).Select(a =>
             a is AndroidJavaObject o ? o.label : a is bool b ? (b ? "true" : "false") : a?.ToString() ?? "null"));
@@ -133,7 +132,6 @@ namespace UnityEngine
         public T GetStatic<T>(string field) => As<T>(Answer(field, null));
         public void CallStatic(string method, params object[] args) => Answer(method, args);
         public T Call<T>(string method, params object[] args) => As<T>(Answer(method, args));
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -266,7 +266,7 @@ namespace UnityEngine
             if (c.destroyed) return;
             Disable(c);
             if (c.awoken) CallByName(c, "OnDestroy");
-            CancelInvoke(c as MonoBehaviour, null);
+            CancelInvoke(c as MonoBehaviour);
             c.destroyed = true;
             comps.Remove(c);
         }
@@ -306,7 +306,6 @@ namespace UnityEngine
         }
 
         internal static void AddInvoke(MonoBehaviour target, string method, float delay) => invokes.Add((target, method, time + delay, frame));
-        internal static void CancelInvoke(MonoBehaviour target, string method) =>
-            invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
+        internal static void CancelInvoke(MonoBehaviour target) => invokes.RemoveAll(i => ReferenceEquals(i.target, target));
     }
 }

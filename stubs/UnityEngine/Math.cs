@@ -61,8 +61,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Infinity = float.PositiveInfinity;
-        public static float Clamp01(float v) => v < 0f ? 0f : v > 1f ? 1f : v;
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
     }
 
     public struct LayerMask

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Object: destroyed objects equal null; Destroy at the end of the frame; Instantiate clones a whole object tree.
+// Stand-in for Unity's UnityEngine.Object and the inspector attributes (SerializeField, HideInInspector, RequireComponent): destroyed objects equal null; Destroy at the end of the frame; Instantiate clones a whole object tree.
 using System;
 using System.Collections;
 using System.Collections.Generic;

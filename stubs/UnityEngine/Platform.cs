@@ -99,7 +99,7 @@ namespace UnityEngine
     }
 
     /// <summary>http://HOST/PATH reads the file HOST/PATH under env MYSTALKER_SERVER (default: server/ next to the program); done after one frame.</summary>
-    public sealed class WWW : IDisposable
+    public sealed class WWW
     {
         readonly int startFrame;
         readonly byte[] bytes;
@@ -120,7 +120,5 @@ namespace UnityEngine
             if (File.Exists(file)) bytes = File.ReadAllBytes(file);
             else { bytes = new byte[0]; error = "404 Not Found"; }
         }
-
-        public void Dispose() { }
     }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
         public Transform parent { get => parentT; set => SetParent(value, true); }
         public Transform root => parentT == null ? this : parentT.root;
 
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentT) return;
