@@ -22,10 +22,7 @@ namespace MyStalker.Tests
 			for (int i = 0; i < G.GM.GetStory(afterLevelStory).Sequences.Length; i++)
 				game.Run("press TalkScreenController OnClickOnScreen", "wait 0.6");
 			game.Run("wait 3");
-			var talk = TestGame.Find<TalkScreenController>();
-			Assert.True(talk.talkPanel.gameObject.activeInHierarchy);
-			string first = G.GM.GetStoryByLevel(nextStoryLevel).Sequences[0].Text;
-			Assert.Equal(first.Replace(@"\n", System.Environment.NewLine).Trim(), talk.frameText.text);
+			Assert.True(TestGame.ShowsFirstPageOf(nextStoryLevel));
 			string[] prefs = File.ReadAllLines(Path.Combine(game.DataFolder, "PlayerPrefs.txt"));
 			foreach (string line in saved.Split(' '))
 				Assert.Contains(line, prefs);

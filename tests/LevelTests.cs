@@ -41,10 +41,7 @@ namespace MyStalker.Tests
 			string[] prefs = File.ReadAllLines(Path.Combine(game.DataFolder, "PlayerPrefs.txt"));
 			Assert.Contains("level=4", prefs);
 			Assert.Contains("exp=0", prefs);
-			var talk = TestGame.Find<TalkScreenController>();
-			Assert.True(talk.talkPanel.gameObject.activeInHierarchy);
-			string first = G.GM.GetStoryByLevel(4).Sequences[0].Text;
-			Assert.Equal(first.Replace(@"\n", System.Environment.NewLine).Trim(), talk.frameText.text);
+			Assert.True(TestGame.ShowsFirstPageOf(4));
 		}
 
 		[Fact]

@@ -51,6 +51,14 @@ namespace MyStalker.Tests
 			Run("wait 3");
 		}
 
+		/// <summary>Whether the talk screen is up on the first page of the level's story.</summary>
+		public static bool ShowsFirstPageOf(int level)
+		{
+			var talk = Find<TalkScreenController>();
+			string first = G.GM.GetStoryByLevel(level).Sequences[0].Text;
+			return talk.talkPanel.gameObject.activeInHierarchy && talk.frameText.text == first.Replace(@"\n", Environment.NewLine).Trim();
+		}
+
 		/// <summary>The first live component of type T, as the scene holds it.</summary>
 		public static T Find<T>() where T : Component =>
 			Engine.LiveObjects().Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);

@@ -110,28 +110,20 @@ namespace DG.Tweening
             => DOTween.Add(target, duration, () => { Vector3 s = target.position; return f => target.position = s + (endValue - s) * f; });
 
         public static Tween DOMoveX(this Transform target, float endValue, float duration)
-            => DOTween.Add(target, duration, () =>
-            {
-                float s = target.position.x;
-                return f => { Vector3 p = target.position; p.x = s + (endValue - s) * f; target.position = p; };
-            });
+            => DOFloat(target, endValue, duration, () => target.position.x, x => { Vector3 p = target.position; p.x = x; target.position = p; });
 
         public static Tween DOLocalMove(this Transform target, Vector3 endValue, float duration)
             => DOTween.Add(target, duration, () => { Vector3 s = target.localPosition; return f => target.localPosition = s + (endValue - s) * f; });
 
         public static Tween DOLocalMoveX(this Transform target, float endValue, float duration)
-            => DOTween.Add(target, duration, () =>
-            {
-                float s = target.localPosition.x;
-                return f => { Vector3 p = target.localPosition; p.x = s + (endValue - s) * f; target.localPosition = p; };
-            });
+            => DOFloat(target, endValue, duration, () => target.localPosition.x, x => { Vector3 p = target.localPosition; p.x = x; target.localPosition = p; });
 
         public static Tween DOLocalMoveY(this Transform target, float endValue, float duration)
-            => DOTween.Add(target, duration, () =>
-            {
-                float s = target.localPosition.y;
-                return f => { Vector3 p = target.localPosition; p.y = s + (endValue - s) * f; target.localPosition = p; };
-            });
+            => DOFloat(target, endValue, duration, () => target.localPosition.y, y => { Vector3 p = target.localPosition; p.y = y; target.localPosition = p; });
+
+        /// <summary>One coordinate from its value at the first step to endValue; the others stay free.</summary>
+        static Tween DOFloat(Transform target, float endValue, float duration, Func<float> get, Action<float> set)
+            => DOTween.Add(target, duration, () => { float s = get(); return f => set(s + (endValue - s) * f); });
 
         public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
             => DOTween.Add(target, duration, () => { Vector3 s = target.localScale; return f => target.localScale = s + (endValue - s) * f; });
