@@ -8,7 +8,7 @@ public class MovableRegion : MonoBehaviour {
 			if(regionCollider.bounds.max.x > pos.x) {
 				if(regionCollider.bounds.min.y < pos.y) {
 					if(pos.y < regionCollider.bounds.max.y) {
-						return true;
+						return regionCollider.OverlapPoint(pos);
 					}
 				}
 			}

@@ -15,6 +15,7 @@ public class NativeAlert : MonoBehaviour {
 	}
 
 	private static Action<string> _cachedAlertButtonClickedEvent;
+	private static Action _cachedAlertCancelledEvent;
 
 	private bool isAlertDisplay;
 	
@@ -26,10 +27,12 @@ public class NativeAlert : MonoBehaviour {
 
 			//register ok button
 			EtceteraAndroidManager.clearAllAlertButtonClickedEvent();
-			EtceteraAndroidManager.alertCancelledEvent += delegate {
+			EtceteraAndroidManager.alertCancelledEvent -= _cachedAlertCancelledEvent;
+			_cachedAlertCancelledEvent = delegate {
 				isAlertDisplay = false;
 				MyStalker.G.Ad.ReDisplayAds();
 			};
+			EtceteraAndroidManager.alertCancelledEvent += _cachedAlertCancelledEvent;
 			
 			_cachedAlertButtonClickedEvent = (button) => {
 				if(button == pr.OkButton) {

@@ -55,7 +55,7 @@ public class SNSFacebookFeature : MonoBehaviour
 		if (string.IsNullOrEmpty(_currentMessage))
 			return;
 
-        // The held image is cleared after posting so a later login does not post it again.
+        // The held share is cleared after posting so a later login does not post it again.
         if (_currentImage != null)
         {
             Facebook.instance.postImage(_currentImage, _currentMessage, _cachedAction);
@@ -69,6 +69,7 @@ public class SNSFacebookFeature : MonoBehaviour
 
             FacebookAndroid.showFacebookShareDialog(dict);
         }
+        _currentMessage = string.Empty;
 	}
 
 	public void LogoutOfFacebook()

@@ -10,6 +10,7 @@ public class SNSTwitterFeature : MonoBehaviour
 {
 	private static SNSTwitterFeature _singleton;
 	private string _currentMessage;
+	private byte[] _currentImage;
 
 	public System.Action onLoginSucceeded;
     public System.Action<bool> onPostCompleted;
@@ -50,7 +51,17 @@ public class SNSTwitterFeature : MonoBehaviour
 		if (string.IsNullOrEmpty(_currentMessage))
 			return;
 
-		TwitterAndroid.postStatusUpdate(_currentMessage);
+		if (_currentImage != null)
+		{
+			TwitterAndroid.postStatusUpdate(_currentMessage, _currentImage);
+		}
+		else
+		{
+			TwitterAndroid.postStatusUpdate(_currentMessage);
+		}
+		// The held tweet is cleared after posting so a later login does not post it again.
+		_currentMessage = string.Empty;
+		_currentImage = null;
 		EtceteraAndroid.showAlert("Twitter", Language.Get("TweetSuccess", "CommonStrings"), "OK");
 	}
 
@@ -58,6 +69,7 @@ public class SNSTwitterFeature : MonoBehaviour
 	{
 		// Clears any held tweet so a plain login posts nothing.
 		_currentMessage = string.Empty;
+		_currentImage = null;
 
 		TwitterAndroid.showLoginDialog(false);
 	}
@@ -79,6 +91,7 @@ public class SNSTwitterFeature : MonoBehaviour
 		if (!TwitterAndroid.isLoggedIn())
 		{
 			_currentMessage = message;
+			_currentImage = image;
 			TwitterAndroid.showLoginDialog(false);
 		}
 		else

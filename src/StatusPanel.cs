@@ -299,7 +299,9 @@ public class StatusPanel : MonoBehaviour {
 	}
 
 	public void UpdateStatusPanelUI() {
-		G.Ad.ShowIconAd(false, true);
+		if (G.Ad != null) {
+			G.Ad.ShowIconAd(false, true);
+		}
 		// The extra texture shows only from level 16 up.
 		if (G.Profile.CurrentLevel <= 15) {
 			level16AndAboveTexture.gameObject.SetActive(false);

@@ -9,7 +9,8 @@ public class RotateObject : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// Starts a new tween on every frame without waiting for the last one to finish.
-		transform.DOLocalRotate(new Vector3(0, 0, 360),duration ,rotateMode);;
+		// Starts the next turn once the last one has finished.
+		if (!DOTween.IsTweening(transform))
+			transform.DOLocalRotate(new Vector3(0, 0, 360),duration ,rotateMode);;
 	}
 }

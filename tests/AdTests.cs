@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace MyStalker.Tests
@@ -66,6 +67,7 @@ namespace MyStalker.Tests
 		[Fact]
 		public void TheInterstitialShowsOnTheThirdReturnToTheGameThenEveryFifth()
 		{
+			UnityEngine.Random.InitState(12);   // the web interstitial both times
 			using var game = new TestGame("level=5", "tutorial=1", "tutorial2=1");
 			ReachGameplay(game);
 			game.Run("alert あとで", "wait 1");
@@ -77,6 +79,8 @@ namespace MyStalker.Tests
 					Assert.Equal(i == returns, G.Ad.interAdContainer.activeSelf);
 				}
 				Assert.Contains("quoteLabel \"", game.Run("show InterAdController"));
+				// However often the interstitial has shown, a tapped link opens once.
+				Assert.Single(Regex.Matches(game.Run("link interAd http://ads.example/x.html", "wait 0.1"), "OPEN URL: "));
 				game.Run("press AdController InterAd_Back");
 				Assert.False(G.Ad.interAdContainer.activeSelf);
 				Assert.True(G.GC.EnableTouchGameplay);

@@ -47,6 +47,8 @@ namespace MyStalker.Tests
 
 			game.Run("press profileScreenEnemy OnBackButtonClick", "press UIController OnTab01Click", "press CollectionItem#3 OnButtonClick");
 			Assert.Equal("18", mc.id);
+			// The main characters have attacks, no pictures to unlock.
+			Assert.False(mc.unlock1.gameObject.activeSelf || mc.unlock2.gameObject.activeSelf);
 			Assert.Equal("16", Step(mc, "OnRightButtonClick"));
 			Assert.Equal("18", Step(mc, "OnLeftButtonClick"));
 

@@ -13,6 +13,16 @@ namespace MyStalker.Tests
 			return game;
 		}
 
+		/// <summary>Characters wander only where the floor's outline reaches, not the whole box around it.</summary>
+		[Fact]
+		public void TheFloorHoldsOnlyPointsInsideItsOutline()
+		{
+			using var game = Play(3, 5, 1);
+			G.GC.floor.regionCollider.points = new[] { new UnityEngine.Vector2(0, 0), new UnityEngine.Vector2(1000, 0), new UnityEngine.Vector2(0, 1000) };
+			Assert.True(G.GC.floor.IsInside(new UnityEngine.Vector2(100, 100)));
+			Assert.False(G.GC.floor.IsInside(new UnityEngine.Vector2(900, 900)));
+		}
+
 		[Fact]
 		public void CapturesRaiseExpAndKillCountAndTheLastEndsTheLevel()
 		{

@@ -44,6 +44,16 @@ namespace MyStalker.Tests
 			}
 		}
 
+		/// <summary>A tweet asked for while logged out waits for the login, then posts.</summary>
+		[Fact]
+		public void ATweetAskedForWhileLoggedOutPostsAfterTheLogin()
+		{
+			using var game = new TestGame("level=3", "exp=5", "tutorial=1", "tutorial2=1", "reviewed=1");
+			SNSTwitterFeature.instance.PostMessage("hello");
+			Assert.Contains("TWITTER LOGIN DIALOG", game.Log);
+			Assert.Contains("TWITTER POST: hello", game.Run("wait 1"));
+		}
+
 		[Fact]
 		public void AProfilesTweetButtonWritesTheBookImageAndPostsItsTextOnlyForACapturedCharacter()
 		{

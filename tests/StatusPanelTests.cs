@@ -20,7 +20,10 @@ namespace MyStalker.Tests
 			GameObject[] before = Enemies();
 			Assert.Contains("cologneQuantity \"2\"", game.Run("press UIController OnOpenStatusPanel", "wait 1", "show StatusPanel"));
 
-			string shown = game.Run("press StatusPanel UsePheromone", "wait 1", "alert 使う", "wait 7", "show topPanel");
+			game.Run("press StatusPanel UsePheromone", "wait 1", "alert 使う", "wait 4.5");
+			// The cologne turns once every 3 s: halfway through its second turn, eased, it stands at three quarters.
+			Assert.InRange(G.UI.pheromoneTexture.transform.localEulerAngles.z, 250, 290);
+			string shown = game.Run("wait 2.5", "show topPanel");
 
 			GameObject[] after = Enemies();
 			Assert.Equal(10, after.Length);
@@ -41,6 +44,10 @@ namespace MyStalker.Tests
 				game.Run("alert はい", "wait 7");
 				Assert.Equal(2, G.Profile.pheromoneCologne);
 				Assert.False(G.UI.pheromoneTexture.gameObject.activeSelf);
+
+				// A second notice cancelled brings the ads back once.
+				shown = game.Run("press StatusPanel UsePheromone", "wait 1", "alert cancel");
+				Assert.Single(shown.Split('\n'), line => line.Contains("new Banner ad: "));
 			}
 
 			using (var game = new TestGame(Save(3, 0)))

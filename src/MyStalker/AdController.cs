@@ -311,8 +311,7 @@ namespace MyStalker
 				interAd.RemoveUrlScheme ("market");
 				interAd.OnLoadComplete += webview_OnLoadComplete;
 				interAd.SetShowSpinnerWhenLoading(true);
-				// This handler is added on every call and never removed, so each call adds another
-				// subscription.
+				interAd.OnReceivedMessage -= OnUni_ReceivedMessage;
 				interAd.OnReceivedMessage += OnUni_ReceivedMessage;
 				interAd.Show();
 				interAd.Load();
@@ -335,6 +334,7 @@ namespace MyStalker
 				specialAd.RemoveUrlScheme ("market");
 				specialAd.OnLoadComplete += webview_OnLoadComplete;
 				specialAd.SetShowSpinnerWhenLoading(true);
+				specialAd.OnReceivedMessage -= OnUni_ReceivedMessage;
 				specialAd.OnReceivedMessage += OnUni_ReceivedMessage;
 				specialAd.backButtonEnable = false;
 				specialAd.Show();

@@ -301,10 +301,9 @@ namespace MyStalker
 		public void AttackRealMomScene()
 		{
 			guySprite.sprite = guySprites[2];
-			// The 30-unit offset is added to a world position but used as a local target by
-			// DOLocalMove.
+			// The guy runs to 30 units right of guyRunToPos, in world space.
 			Vector3 position = guyRunToPos.position + new Vector3(30f, 0f, 0f);
-			guy.transform.DOLocalMove(position, 2f);
+			guy.transform.DOMove(position, 2f);
 			G.UI.ingameDialog.Show(_dialog26[2], "1_6", 2f, true, 42);
 			G.GC.EnableTouchGameplay = false;
 			((Player26Character)G.GC.mc).Attack4Cutscene(realMom, delegate

@@ -68,12 +68,13 @@ namespace MyStalker
             enemy.hookObject.sortingOrder = enemy.weaponObject.sortingOrder + 1;
             // A roll of 0.2 or less plays the dove sound with "DeadV12b"; each branch pairs a
             // sound with its own death animation.
-            if (UnityEngine.Random.value <= 0.2f)
+            float roll = UnityEngine.Random.value;
+            if (roll <= 0.2f)
             {
                 G.UI.PlaySound(disposedSoundDove); 
                 enemy.OnDead("DeadV12b");
             }
-            else if (UnityEngine.Random.value > 0.2f && UnityEngine.Random.value <= 0.6f)
+            else if (roll > 0.2f && roll <= 0.6f)
             {
                 G.UI.PlaySound(disposeSound);
                 enemy.OnDead("DeadV12c");

@@ -160,12 +160,10 @@ namespace MyStalker {
 
             G.UI.PlaySound(chandelierSound);
 
-            knife.transform.DOLocalMove(chandelierPos, 0.3f).OnComplete(() => {
+            knife.transform.DOMove(chandelierPos, 0.3f).OnComplete(() => {
                 Destroy(knife);
                 var chandelier = NGUITools.AddChild(enemy.gameObject, chandelierPrefab);
-                // The world-based position is applied as local to the enemy, so the drop start
-                // depends on the enemy's transform.
-                chandelier.transform.localPosition = chandelierPos;
+                chandelier.transform.position = chandelierPos;
 
                 chandelier.transform.DOMove(disposePos, 0.8f).OnComplete(() => {
                     Destroy(chandelier);

@@ -77,7 +77,7 @@ namespace MyStalker {
             // Empty entries are dropped, so ",," does not give an empty value.
             string[] arrData = rawData.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
             int countIndex = 0;
-            int foundIndex = 0;
+            int foundIndex = -1;
             string lastKey = string.Empty;
             string[] tempStringArray = null;
             Hashtable resultHash = new Hashtable();

@@ -972,14 +972,14 @@ namespace MyStalker
         }
 
         /// <summary>
-        /// The juzu's 30-experience threshold applies only to levels 1 to 14, and only while the
-        /// juzu is owned and switched on.
+        /// The juzu's 30-experience threshold applies only to displayed levels 1 to 14, and only
+        /// while the juzu is owned and switched on.
         /// </summary>
         public void LoadLevelData()
         {
             LevelSequences levelSequences = G.GM.GetLevelSequences(_currentLevel);
 
-            if (_currentLevel <= 14 && _unlockedJuzu && _juzuOn)
+            if (DisplayLevel <= 14 && _unlockedJuzu && _juzuOn)
             {
                 _currentLevelUpExp = 30;
             }

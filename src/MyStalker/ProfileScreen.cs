@@ -334,6 +334,8 @@ namespace MyStalker
                 {
                     attack1Label.text = Language.Get(str + "_" +id, "CharacterAttack1");
                     attack2Label.text = Language.Get(str + "_" +id, "CharacterAttack2");
+                    unlock1.Hide();
+                    unlock2.Hide();
                 }
                 else
                 {

@@ -549,9 +549,12 @@ namespace MyStalker
                 if (statusPanel.gameObject.activeSelf)
                 {
                     // Takes one off the counter because closing the status panel below adds one
-                    // back. Switching straight from the status panel to this screen therefore
-                    // doesn't count as a return to the game.
-                    numberOfTimesBackToGame--;
+                    // back from the interstitial level on. Switching straight from the status panel
+                    // to this screen therefore doesn't count as a return to the game.
+                    if (G.Profile.CurrentLevel >= G.Profile.InterAdWhenBackFromThisLv)
+                    {
+                        numberOfTimesBackToGame--;
+                    }
                     OnCloseStatusPanelAndEnableTouchGameplay();
                 }
                 G.GC.EnableTouchGameplay = false;
@@ -573,7 +576,10 @@ namespace MyStalker
             {
                 if (statusPanel.gameObject.activeSelf)
                 {
-                    numberOfTimesBackToGame--;
+                    if (G.Profile.CurrentLevel >= G.Profile.InterAdWhenBackFromThisLv)
+                    {
+                        numberOfTimesBackToGame--;
+                    }
                     OnCloseStatusPanelAndEnableTouchGameplay();
                 }
                 G.GC.EnableTouchGameplay = false;
@@ -599,7 +605,10 @@ namespace MyStalker
             {
                 if (statusPanel.gameObject.activeSelf)
                 {
-                    numberOfTimesBackToGame--;
+                    if (G.Profile.CurrentLevel >= G.Profile.InterAdWhenBackFromThisLv)
+                    {
+                        numberOfTimesBackToGame--;
+                    }
                     OnCloseStatusPanelAndEnableTouchGameplay();
                 }
                 G.GC.EnableTouchGameplay = false;
@@ -618,7 +627,10 @@ namespace MyStalker
             {
                 if (statusPanel.gameObject.activeSelf)
                 {
-                    numberOfTimesBackToGame--;
+                    if (G.Profile.CurrentLevel >= G.Profile.InterAdWhenBackFromThisLv)
+                    {
+                        numberOfTimesBackToGame--;
+                    }
                     OnCloseStatusPanelAndEnableTouchGameplay();
                 }
                 G.GC.EnableTouchGameplay = false;
@@ -637,7 +649,10 @@ namespace MyStalker
             {
                 if (statusPanel.gameObject.activeSelf)
                 {
-                    numberOfTimesBackToGame--;
+                    if (G.Profile.CurrentLevel >= G.Profile.InterAdWhenBackFromThisLv)
+                    {
+                        numberOfTimesBackToGame--;
+                    }
                     OnCloseStatusPanelAndEnableTouchGameplay();
                 }
                 G.GC.EnableTouchGameplay = false;

@@ -44,6 +44,9 @@ namespace DG.Tweening
             foreach (Tween t in tweens.ToArray()) if (ReferenceEquals(t.target, target)) Remove(t);
         }
 
+        /// <summary>Whether a tween of the target is running or paused.</summary>
+        public static bool IsTweening(object target) => tweens.Exists(t => ReferenceEquals(t.target, target));
+
         public static void Pause(object target)
         {
             foreach (Tween t in tweens) if (ReferenceEquals(t.target, target)) t.paused = true;

@@ -70,6 +70,18 @@ namespace UnityEngine
                 return new Bounds(transform.position + new Vector3((x0 + x1) / 2, (y0 + y1) / 2), new Vector3(x1 - x0, y1 - y0));
             }
         }
+
+        /// <summary>Whether the point lies inside the polygon (even-odd rule), its points taken around the object's position.</summary>
+        public bool OverlapPoint(Vector2 point)
+        {
+            Vector2 p = point - transform.position;
+            bool inside = false;
+            for (int i = 0, j = points.Length - 1; i < points.Length; j = i++)
+                if ((points[i].y > p.y) != (points[j].y > p.y)
+                    && p.x < points[j].x + (p.y - points[j].y) * (points[i].x - points[j].x) / (points[i].y - points[j].y))
+                    inside = !inside;
+            return inside;
+        }
     }
 
     public struct Ray

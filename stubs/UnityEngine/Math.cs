@@ -39,10 +39,12 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        // Kept as Euler angles: the scripts only build rotations with Euler and read them back.
+        // Kept as Euler angles, each read back within 0-360 as Unity gives them: the scripts only build rotations with
+        // Euler and read them back.
         internal Vector3 euler;
         public static Quaternion identity => new Quaternion();
-        public static Quaternion Euler(Vector3 e) => new Quaternion { euler = e };
+        public static Quaternion Euler(Vector3 e) => new Quaternion { euler = new Vector3(Turn(e.x), Turn(e.y), Turn(e.z)) };
+        static float Turn(float angle) => ((angle % 360) + 360) % 360;
         public override string ToString() => euler.ToString();
     }
 
