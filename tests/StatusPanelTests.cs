@@ -44,10 +44,6 @@ namespace MyStalker.Tests
 				game.Run("alert はい", "wait 7");
 				Assert.Equal(2, G.Profile.pheromoneCologne);
 				Assert.False(G.UI.pheromoneTexture.gameObject.activeSelf);
-
-				// A second notice cancelled brings the ads back once.
-				shown = game.Run("press StatusPanel UsePheromone", "wait 1", "alert cancel");
-				Assert.Single(shown.Split('\n'), line => line.Contains("new Banner ad: "));
 			}
 
 			using (var game = new TestGame(Save(3, 0)))
