@@ -1,60 +1,81 @@
-using UnityEngine;
+using System;
 using System.Xml.Serialization;
 
 namespace MyStalker
 {
-	/// <summary>
-	/// XML element names follow the field names unless XmlArray or XmlArrayItem sets them, so
-	/// renaming a field changes what the bundled XML must contain.
-	/// </summary>
-	[System.Serializable]
-	public class LevelSequences
-	{
-		public int Level;
-		public int Exp;
-		public string BGM;
-		public string MainCharacterPrefab;
-		public string GenericEnemyPrefab;
-		[XmlArray("IngameSequences")]
-		[XmlArrayItem("IngameSequence")]
-		public IngameSequence[] IngameSequences;
-	}
+    [Serializable]
+    public class LevelData
+    {
+        /// <summary>
+        /// Each Level element under the LevelData wrapper becomes one entry; the array order is the
+        /// order in the XML.
+        /// </summary>
+        [XmlArray("LevelData")]
+        [XmlArrayItem("Level")]
+        public LevelSequences[] Levels;
+    }
 
-	[System.Serializable]
-	public class IngameSequence
-	{
-		public string Portrait;
-		public string Text;
-		public int TriggerExp;
-		public bool TouchAbove;
-		public bool TouchBelow;
-		public bool TouchStatus;
-		public bool TouchUsePheromone;
-		/// <summary>
-		/// Stays true when the element is absent from the XML.
-		/// </summary>
-		public bool ShowNextButton = true;
-	}
+    [Serializable]
+    public struct RandomPair
+    {
+        public int MaxValue;
 
+        public String EnemyType;
+    }
 
-	[System.Serializable]
-	public class RandomTable
-	{
-		[XmlArray("Levels")]
-		[XmlArrayItem("Level")]
-		public RandomLevel[] Levels;
-	}
-	
-	[System.Serializable]
-	public class RandomLevel
-	{
-		/// <summary>
-		/// Matched by GetNormalRandomLevel, which clamps requests above 25 to 25.
-		/// </summary>
-		public int Level;
-		public string GenericType;
-		[XmlArray("RandomPair")]
-		[XmlArrayItem("Pair")]
-		public RandomPair[] Pairs;
-	}
+    [Serializable]
+    public struct TalkSequence
+    {
+        public String ManSprite;
+
+        public String Text;
+
+        public String Background;
+
+        public bool HideTextBox;
+
+        /// <summary>
+        /// Effect elements sit inside EffectBacks; an absent wrapper leaves the array null, so
+        /// readers must handle null as well as empty.
+        /// </summary>
+        [XmlArray("EffectBacks")]
+        [XmlArrayItem("Effect")]
+        public String[] EffectBacks;
+
+        public bool ClearEffectBacks;
+
+        [XmlArray("Accessories")]
+        [XmlArrayItem("Accessory")]
+        public String[] Accessories;
+
+        public bool ClearAccessories;
+
+        /// <summary>
+        /// Items and EffectFronts are separate wrappers, so both use their own element names
+        /// despite sharing Effect for items.
+        /// </summary>
+        [XmlArray("Items")]
+        [XmlArrayItem("Item")]
+        public String[] Items;
+
+        [XmlArray("EffectFronts")]
+        [XmlArrayItem("Effect")]
+        public String[] EffectFronts;
+
+        public bool ClearItems;
+
+        public bool ClearEffectFronts;
+
+        public int FontSize;
+
+        public bool ZoomIn;
+
+        public bool ZoomOut;
+
+        public String Color;
+
+        public String Music;
+
+        public bool EndingEffect;
+    }
 }
