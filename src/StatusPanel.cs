@@ -420,7 +420,7 @@ public class StatusPanel : MonoBehaviour {
 		
 		if (G.Profile.SoundOn) {
 			// Turning sound on always restores 0.5, not any earlier volume.
-			NGUITools.soundVolume = 0.5f;
+			NGUITools.soundVolume = GameMaster.DEFAULT_SOUND_VOLUMNE;
 		} else {
 			NGUITools.soundVolume = 0f;
 		}

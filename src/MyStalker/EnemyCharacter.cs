@@ -72,7 +72,7 @@ namespace MyStalker
 			});
 			_unconcious = true;
 			// Knocked-out enemies wake after 30 s unless they die first; WakeUp cuts this to 1 s.
-			_unconciousTimer = 30f;
+			_unconciousTimer = GameMaster.UNCONCIOUS_TIME;
 			animator.Play(clipName);
 			PlayAttackedSound();
 		}

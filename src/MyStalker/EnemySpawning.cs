@@ -25,13 +25,13 @@ namespace MyStalker
 
 		private void Start()
 		{
-			spawnTimer = new float[10];
+			spawnTimer = new float[GameMaster.MAX_ENEMY_ONSCREEN];
 			for (int i = 0; i < spawnTimer.Length; i++)
 			{
-				spawnTimer[i] = 55f;
+				spawnTimer[i] = GameMaster.TIME_WAIT_BETWEEN_SPAWN;
 			}
-			spawnedCharacter = new Character[10];
-			_timer = 5f;
+			spawnedCharacter = new Character[GameMaster.MAX_ENEMY_ONSCREEN];
+			_timer = GameMaster.AUTOSAVE_TIME;
 		}
 
 		private void Update()
@@ -49,11 +49,11 @@ namespace MyStalker
 						{
 							if (G.Profile.CurrentLevel == 1)
 							{
-								spawnTimer[i] = 55f;
+								spawnTimer[i] = GameMaster.TIME_WAIT_BETWEEN_SPAWN;
 								// At level 1 the slot's timer resets even when no spawn happens;
 								// enemies are held so that three exp per enemy stays below the exp
 								// still needed to level up.
-								if (G.GC.EnemyList.Count * 3 < G.Profile.CurrentLevelUpExp - G.Profile.CurrentExp)
+								if (G.GC.EnemyList.Count * GameMaster.EXP_PER_KILL < G.Profile.CurrentLevelUpExp - G.Profile.CurrentExp)
 								{
 									SpawnEnemy(false, i);
 								}
@@ -61,13 +61,13 @@ namespace MyStalker
 							else
 							{
 								SpawnEnemy(false, i);
-								spawnTimer[i] = 55f;
+								spawnTimer[i] = GameMaster.TIME_WAIT_BETWEEN_SPAWN;
 							}
 						}
 					}
 					else
 					{
-						spawnTimer[i] = 55f;
+						spawnTimer[i] = GameMaster.TIME_WAIT_BETWEEN_SPAWN;
 					}
 				}
 				// Timers are written to PlayerPrefs every 5 s while spawning runs.
@@ -76,7 +76,7 @@ namespace MyStalker
 					_timer -= Time.deltaTime;
 					if (_timer <= 0f)
 					{
-						_timer = 5f;
+						_timer = GameMaster.AUTOSAVE_TIME;
 						SaveSpawnTimer();
 					}
 				}
@@ -230,7 +230,7 @@ namespace MyStalker
 				UnityEngine.Object.Destroy(enemyCharacter.gameObject);
 			}
 			G.GC.EnemyList.Clear();
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < GameMaster.MAX_ENEMY_ONSCREEN; i++)
 			{
 				if (i == 0)
 				{
@@ -306,7 +306,7 @@ namespace MyStalker
 				{
 					// Saved timers are matched by order, not by slot: each empty slot takes the
 					// lowest saved key still left and deletes it.
-					for (int j = 0; j < 10; j++)
+					for (int j = 0; j < GameMaster.MAX_ENEMY_ONSCREEN; j++)
 					{
 						if (PlayerPrefs.HasKey("spawn_timer_" + j))
 						{

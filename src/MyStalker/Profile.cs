@@ -384,11 +384,11 @@ namespace MyStalker
         {
             get
             {
-                if (_currentLevel % 26 == 0)
+                if (_currentLevel % GameMaster.TOTAL_LEVEL == 0)
                 {
-                    return 26;
+                    return GameMaster.TOTAL_LEVEL;
                 }
-                return _currentLevel % 26;
+                return _currentLevel % GameMaster.TOTAL_LEVEL;
             }
         }
 
@@ -642,7 +642,7 @@ namespace MyStalker
                     {
                         SaveEnemyOnScreen(G.GC.enemyList);
                     }
-                    _autosaveTimer = 5;
+                    _autosaveTimer = GameMaster.AUTOSAVE_TIME;
                 }
             }
         }
@@ -967,7 +967,7 @@ namespace MyStalker
 
             LoadLevelData();
             LoadEnemyOnScreen();
-            _autosaveTimer = 5;
+            _autosaveTimer = GameMaster.AUTOSAVE_TIME;
             _isAutosave = true;
         }
 
@@ -1044,7 +1044,7 @@ namespace MyStalker
         /// </summary>
         public void SaveEnemyOnScreen(List<EnemyCharacter> enemies)
         {
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < GameMaster.MAX_ENEMY_ONSCREEN; i++)
             {
                 if (i < enemies.Count)
                 {
@@ -1060,7 +1060,7 @@ namespace MyStalker
         public void LoadEnemyOnScreen()
         {
             List<string> ids = new List<string>();
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < GameMaster.MAX_ENEMY_ONSCREEN; i++)
             {
                 if (PlayerPrefs.HasKey("enemy_onscreen_" + i))
                 {
@@ -1313,7 +1313,7 @@ namespace MyStalker
         {
             // Levels 1 to 54 are checked in order, and the loop stops at the first level above
             // CurrentLevel. At level 5, for example, only levels 1 to 5 are reported.
-            for (int i = 1; i <= 54; i++)
+            for (int i = 1; i <= GameMaster.CURRENT_MAX_REPORTED_LEVEL; i++)
             {
                 if (CurrentLevel < i)
                     break;

@@ -436,7 +436,7 @@ namespace MyStalker {
 		/// </summary>
 		public void SetFontSize (int size = 0) {
 			if (size == 0) {
-				frameText.fontSize = 41;
+				frameText.fontSize = GameMaster.DEFAULT_FONT_SIZE;
 			}
 			else {
 				frameText.fontSize = size;

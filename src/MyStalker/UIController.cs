@@ -172,7 +172,7 @@ namespace MyStalker
 
             if (G.Profile.SoundOn)
             {
-                NGUITools.soundVolume = 0.5f;
+                NGUITools.soundVolume = GameMaster.DEFAULT_SOUND_VOLUMNE;
             }
             else
             {
@@ -374,7 +374,7 @@ namespace MyStalker
 
             if (G.Profile.BgmOn)
             {
-                audio.volume = 0.8f;
+                audio.volume = GameMaster.DEFAULT_MUSIC_VOLUMNE;
             }
             else
             {
