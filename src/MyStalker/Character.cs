@@ -59,9 +59,9 @@ namespace MyStalker
                 animator.Play("Idle");
             else //random idle
             {
-                int a = Random.Range(0, 4);
+                int roll = Random.Range(0, 4);
 
-                if (a == 0)
+                if (roll == 0)
                     animator.Play("Idle2");
                 else
                     animator.Play("Idle");
@@ -158,9 +158,9 @@ namespace MyStalker
 
         public void DestroyCollider()
         {
-            BoxCollider2D CheckCollide = GetComponent<BoxCollider2D>();
-            if (CheckCollide != null)
-                Destroy(CheckCollide);
+            BoxCollider2D boxCollider = GetComponent<BoxCollider2D>();
+            if (boxCollider != null)
+                Destroy(boxCollider);
         }
 
         public void ScheduleAutoDestroy(float time = 5)

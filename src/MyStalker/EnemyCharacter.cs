@@ -105,8 +105,7 @@ namespace MyStalker
 			{
 				randomPos = new Vector3(-500f, UnityEngine.Random.Range(90, 250), 0f);
 			}
-			Vector3 vector = transform.localPosition + randomPos;
-			transform.DOLocalMove(vector, 0.7f);
+			transform.DOLocalMove(transform.localPosition + randomPos, 0.7f);
 			Invoke("AutoDestroy", 1.2f);
 		}
 
@@ -131,8 +130,8 @@ namespace MyStalker
 		public void PlayAttackedSound()
 		{
 			// Only about 10% of hits play a sound, picked from the first five attacked clips.
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num < 10)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll < 10)
 			{
 				int index = UnityEngine.Random.Range(0, 5);
 				AudioClip clip = G.GM.attackedSounds[index];

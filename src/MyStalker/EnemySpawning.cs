@@ -115,80 +115,78 @@ namespace MyStalker
 		private void SpawnEnemy(bool usePheromone, int spawnedIndex)
 		{
 			int index = UnityEngine.Random.Range(0, G.GC.spawnPoints.Count);
-			Transform transform = G.GC.spawnPoints[index];
-			GameObject gameObject = NGUITools.AddChild(G.GC.gameplayRoot, enemyPrefab);
-			gameObject.layer = enemyPrefab.layer;
-			gameObject.SetActive(true);
-			gameObject.name = "Enemy_" + UnityEngine.Random.Range(1000, 9999);
-			gameObject.transform.position = transform.position;
-			EnemyCharacter component = gameObject.GetComponent<EnemyCharacter>();
-			component.enemyId = this.SelectRandomEnemyId(usePheromone);
-			CharacterData characterData = G.Profile.GetNonMainCharacterDataByResourceId(component.enemyId);
-			component.characterData = characterData;
-			component.skinChangeScript.spritePrefix = "enemy" + component.enemyId;
-			G.GC.EnemyList.Add(component);
-			this.spawnedCharacter[spawnedIndex] = component;
+			Transform spawnPoint = G.GC.spawnPoints[index];
+			GameObject enemyObject = NGUITools.AddChild(G.GC.gameplayRoot, enemyPrefab);
+			enemyObject.layer = enemyPrefab.layer;
+			enemyObject.SetActive(true);
+			enemyObject.name = "Enemy_" + UnityEngine.Random.Range(1000, 9999);
+			enemyObject.transform.position = spawnPoint.position;
+			EnemyCharacter enemy = enemyObject.GetComponent<EnemyCharacter>();
+			enemy.enemyId = this.SelectRandomEnemyId(usePheromone);
+			enemy.characterData = G.Profile.GetNonMainCharacterDataByResourceId(enemy.enemyId);
+			enemy.skinChangeScript.spritePrefix = "enemy" + enemy.enemyId;
+			G.GC.EnemyList.Add(enemy);
+			this.spawnedCharacter[spawnedIndex] = enemy;
 		}
 
 		private string SelectRandomEnemyId(bool isUsePheromone = false)
 		{
-			bool flag = false;
-			string text = string.Empty;
-			int num = 0;
+			bool isDuplicate = false;
+			string enemyId = string.Empty;
+			int tries = 0;
 			// Rerolls until the id is common or not already on the field; after 1000 tries it logs
 			// and returns the last roll, which may be a duplicate.
 			do
 			{
-				num++;
-				if (num >= 1000)
+				tries++;
+				if (tries >= 1000)
 				{
-					Debug.LogError(text);
-					return text;
+					Debug.LogError(enemyId);
+					return enemyId;
 				}
-				flag = false;
-				text = G.GM.GetRandomEnemyResourceId(isUsePheromone, G.Profile.UnlockedRare, G.Profile.UnlockedSuperRare, G.Profile.DisplayLevel);
-				if (GameMaster.COMMON_ENEMIES.Contains(text))
+				isDuplicate = false;
+				enemyId = G.GM.GetRandomEnemyResourceId(isUsePheromone, G.Profile.UnlockedRare, G.Profile.UnlockedSuperRare, G.Profile.DisplayLevel);
+				if (GameMaster.COMMON_ENEMIES.Contains(enemyId))
 				{
 					break;
 				}
 				foreach (EnemyCharacter enemyCharacter in G.GC.EnemyList)
 				{
-					if (enemyCharacter.enemyId.Trim() == text.Trim())
+					if (enemyCharacter.enemyId.Trim() == enemyId.Trim())
 					{
-						flag = true;
+						isDuplicate = true;
 						break;
 					}
 				}
 			}
-			while (flag);
-			return text;
+			while (isDuplicate);
+			return enemyId;
 		}
 
 		public void SpawnEnemiesFromSave()
 		{
 			if (G.Profile.SavedEnemies.Count > 0)
 			{
-				int num = 0;
+				int slot = 0;
 				// Saved enemies fill slots from 0 upward; more than ten saved entries would
 				// overrun the 10-slot array.
 				while (G.Profile.SavedEnemies.Count > 0)
 				{
-					string book = G.Profile.SavedEnemies[0];
+					string savedId = G.Profile.SavedEnemies[0];
 					int index = UnityEngine.Random.Range(0, G.GC.spawnPoints.Count);
-					Transform transform = G.GC.spawnPoints[index];
-					GameObject gameObject = NGUITools.AddChild(G.GC.gameplayRoot, enemyPrefab);
-					gameObject.layer = enemyPrefab.layer;
-					gameObject.SetActive(true);
-					gameObject.name = "Enemy_" + UnityEngine.Random.Range(1000, 9999);
-					gameObject.transform.position = transform.position;
-					EnemyCharacter component = gameObject.GetComponent<EnemyCharacter>();
-					component.enemyId = book;
-					CharacterData characterData = G.Profile.GetNonMainCharacterDataByResourceId(component.enemyId);
-					component.characterData = characterData;
-					component.skinChangeScript.spritePrefix = "enemy" + component.enemyId;
-					G.GC.EnemyList.Add(component);
-					this.spawnedCharacter[num] = component;
-					num++;
+					Transform spawnPoint = G.GC.spawnPoints[index];
+					GameObject enemyObject = NGUITools.AddChild(G.GC.gameplayRoot, enemyPrefab);
+					enemyObject.layer = enemyPrefab.layer;
+					enemyObject.SetActive(true);
+					enemyObject.name = "Enemy_" + UnityEngine.Random.Range(1000, 9999);
+					enemyObject.transform.position = spawnPoint.position;
+					EnemyCharacter enemy = enemyObject.GetComponent<EnemyCharacter>();
+					enemy.enemyId = savedId;
+					enemy.characterData = G.Profile.GetNonMainCharacterDataByResourceId(enemy.enemyId);
+					enemy.skinChangeScript.spritePrefix = "enemy" + enemy.enemyId;
+					G.GC.EnemyList.Add(enemy);
+					this.spawnedCharacter[slot] = enemy;
+					slot++;
 					G.Profile.SavedEnemies.RemoveAt(0);
 				}
 			}

@@ -164,8 +164,7 @@ namespace MyStalker
 			// coming from that level's sequence data.
 			GameObject mcGO = NGUITools.AddChild(gameplayRoot, Resources.Load<GameObject>("Prefabs/MC/" + levelSequences.MainCharacterPrefab));
 			mcGO.transform.position = mcSpawnPoint.transform.position;
-			PlayerCharacter pc = mcGO.GetComponent<PlayerCharacter>();
-			mc = pc;
+			mc = mcGO.GetComponent<PlayerCharacter>();
 
 			if(G.Profile.CurrentLevel == 2 && !G.Profile.Tutorial2 && G.Profile.CurrentExp == 0){
 				// Tutorial 2 starts with an empty field, so any saved enemies are destroyed before
@@ -252,8 +251,7 @@ namespace MyStalker
 			}
 			GameObject mcGO = NGUITools.AddChild(gameplayRoot, Resources.Load<GameObject>("Prefabs/MC/" + levelSequences.MainCharacterPrefab));
 			mcGO.transform.position = mcSpawnPoint.transform.position;
-			PlayerCharacter pc = mcGO.GetComponent<PlayerCharacter>();
-			mc = pc;
+			mc = mcGO.GetComponent<PlayerCharacter>();
 
 			G.Profile.UnlockCharacter(0, levelSequences.Level.ToString(), 0);
 
@@ -503,13 +501,13 @@ namespace MyStalker
 
 			// The one-element buffer means only the first collider hit on the pick layer is looked
 			// at per tap.
-			RaycastHit2D[] mhit = new RaycastHit2D[1];
+			RaycastHit2D[] hits = new RaycastHit2D[1];
 			Ray ray = gameplayCamera.ScreenPointToRay(gesture.position);
 
-			if(Physics2D.GetRayIntersectionNonAlloc(ray, mhit, Mathf.Infinity, (int)Instance.pickLayer) > 0) {
+			if(Physics2D.GetRayIntersectionNonAlloc(ray, hits, Mathf.Infinity, Instance.pickLayer) > 0) {
 				bool anyEnemyDisposing = false;
 				
-				foreach (RaycastHit2D hit in mhit) {
+				foreach (RaycastHit2D hit in hits) {
 					EnemyCharacter ch = hit.collider.GetComponent<EnemyCharacter>();
 					if (ch != null) {
 						// A tap on an enemy that is still animating is ignored entirely.
@@ -543,16 +541,15 @@ namespace MyStalker
 								// kill, clears queued attacks, adds exp and removes the enemy from
 								// the list.
 								anyEnemyDisposing = true;
-								EnemyCharacter go = ch;
 								G.GC.mc.Dispose(ch, ()=>{
-									CharacterData characterData = go.characterData;
+									CharacterData characterData = ch.characterData;
 									int killCount = G.Profile.GetKillCount(characterData.Type, characterData.ID);
 									G.Profile.UnlockCharacter(characterData.Type, characterData.ID, killCount + 1);
 									targetList.Clear();
 									G.Profile.IncreaseExp();
 									G.UI.SetExp(G.Profile.CurrentExp, G.Profile.CurrentLevelUpExp);
 									
-									EnemyList.Remove(go);
+									EnemyList.Remove(ch);
 									// Reaching the level-up exp ends the level. Otherwise the
 									// new-character screen shows on the first kill of a type 1
 									// enemy, or of the type 2 enemy whose resource id is "60".

@@ -259,36 +259,36 @@ namespace MyStalker
 				string rawData = www.text ?? string.Empty;
 				// Sections are peeled from the end: [interAd], then [iconBottom], then [iconTop].
 				// Any missing marker aborts, and the previous lists stay in place.
-				string[] arr = rawData.Split(new string[]{"[interAd]"}, System.StringSplitOptions.RemoveEmptyEntries);
-				if(arr.Length < 2)
+				string[] sections = rawData.Split(new string[]{"[interAd]"}, System.StringSplitOptions.RemoveEmptyEntries);
+				if(sections.Length < 2)
 				{
 					Debug.LogError("Invalid ad config data");
 					yield break;
 				}
-				string interAd = arr[1];
-				arr = arr[0].Split(new string[]{"[iconBottom]"}, System.StringSplitOptions.RemoveEmptyEntries);
-				if(arr.Length < 2)
+				string interAd = sections[1];
+				sections = sections[0].Split(new string[]{"[iconBottom]"}, System.StringSplitOptions.RemoveEmptyEntries);
+				if(sections.Length < 2)
 				{
 					Debug.LogError("Invalid ad config data");
 					yield break;
 				}
-				string iconBottomAds = arr[1];
-				arr = arr[0].Split(new string[]{"[iconTop]"}, System.StringSplitOptions.RemoveEmptyEntries);
-				if(arr.Length < 2)
+				string iconBottomAds = sections[1];
+				sections = sections[0].Split(new string[]{"[iconTop]"}, System.StringSplitOptions.RemoveEmptyEntries);
+				if(sections.Length < 2)
 				{
 					Debug.LogError("Invalid ad config data");
 					yield break;
 				}
-				string iconTopAds = arr[1];
+				string iconTopAds = sections[1];
 				// Only the first non-empty piece is used. That is the text before "[banner]" if
 				// there is any, otherwise the text after it.
-				arr = arr[0].Split(new string[]{"[banner]"}, System.StringSplitOptions.RemoveEmptyEntries);
-				if(arr.Length < 1)
+				sections = sections[0].Split(new string[]{"[banner]"}, System.StringSplitOptions.RemoveEmptyEntries);
+				if(sections.Length < 1)
 				{
 					Debug.LogError("Invalid ad config data");
 					yield break;
 				}
-				string bannerAds = arr[0];
+				string bannerAds = sections[0];
 
 				// All four lists are replaced only after every section was found, and then G.Ad
 				// reloads from them.
@@ -341,14 +341,14 @@ namespace MyStalker
 		{
 			List<GameAd> result =  new List<GameAd>();
 
-			float total = 100f;
+			float remainingChance = 100f;
 
 			// With CRLF line ends the '\r' stays on the chance field, which float.TryParse accepts
 			// as trailing white space.
-			string[] arr = rawData.Split(new char[]{'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
-			foreach(string s in arr)
+			string[] lines = rawData.Split(new char[]{'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
+			foreach(string line in lines)
 			{
-				if(s.Trim() == string.Empty)
+				if(line.Trim() == string.Empty)
 				{
 					// ignore this line
 					continue;
@@ -356,10 +356,10 @@ namespace MyStalker
 				else
 				{
 					// parse ad data
-					string[] subArr = s.Split(new char[]{','});
+					string[] fields = line.Split(new char[]{','});
 					int order;
 					float chance;
-					if(subArr.Length < 3 || !int.TryParse(subArr[0], out order) || !float.TryParse(subArr[2], out chance))
+					if(fields.Length < 3 || !int.TryParse(fields[0], out order) || !float.TryParse(fields[2], out chance))
 					{
 						// ignore malformed line
 						continue;
@@ -367,21 +367,21 @@ namespace MyStalker
 					GameAd ad = new GameAd()
 					{
 						order = order,
-						url = subArr[1],
+						url = fields[1],
 						chance = chance
 					};
 					if(ad.chance == 0)
 					{
 						continue;
 					}
-					if(ad.chance > total)
+					if(ad.chance > remainingChance)
 					{
-						ad.chance = total;
+						ad.chance = remainingChance;
 					}
-					total -= ad.chance;
+					remainingChance -= ad.chance;
 					result.Add(ad);
 
-					if(total == 0f)
+					if(remainingChance == 0f)
 						break;
 
 				}
