@@ -76,42 +76,39 @@ namespace MyStalker {
         private Hashtable ParseAppliData (string rawData) {
             // Empty entries are dropped, so ",," does not give an empty value.
             string[] arrData = rawData.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
-            int countIndex = 0;
-            int foundIndex = -1;
+            int itemIndex = 0;
+            int headerIndex = -1;
             string lastKey = string.Empty;
-            string[] tempStringArray = null;
             Hashtable resultHash = new Hashtable();
 
             foreach (string item in arrData) {
-                Match stringIndex = Regex.Match(item.Trim(), @"\[(.*?)\]");
-                if (stringIndex.Success) {
+                Match headerMatch = Regex.Match(item.Trim(), @"\[(.*?)\]");
+                if (headerMatch.Success) {
                     // Entries before the first header are stored under an empty key; a repeated
                     // section name makes Hashtable.Add throw.
-                    if (foundIndex != countIndex) {
-                        List<string> tempValue = new List<string>();
-                        for (int i = (foundIndex + 1); i < countIndex; i++) {
-                            tempValue.Add(arrData[i]);
+                    if (headerIndex != itemIndex) {
+                        List<string> sectionValues = new List<string>();
+                        for (int i = (headerIndex + 1); i < itemIndex; i++) {
+                            sectionValues.Add(arrData[i]);
                         }
-                        tempStringArray = tempValue.ToArray();
-                        resultHash.Add(lastKey, tempStringArray);
-                        foundIndex = countIndex;
+                        resultHash.Add(lastKey, sectionValues.ToArray());
+                        headerIndex = itemIndex;
                     }
                     string value = Regex.Match(item.Trim(), @"(?<=\[).+?(?=\])").Captures[0].Value;
                     // A header with no colon throws IndexOutOfRange here.
                     lastKey = value.Split(':')[1].Trim();
                     Debug.Log(lastKey);
                 }
-                countIndex += 1;
+                itemIndex += 1;
             }
             // Stores the last section, e.g. "[a:K],1,2" gives K mapped to {"1","2"}.
-            if (foundIndex != countIndex) {
-                List<string> tempValue = new List<string>();
-                for (int i = (foundIndex + 1); i < countIndex; i++) {
-                    tempValue.Add(arrData[i]);
+            if (headerIndex != itemIndex) {
+                List<string> sectionValues = new List<string>();
+                for (int i = (headerIndex + 1); i < itemIndex; i++) {
+                    sectionValues.Add(arrData[i]);
                 }
-                tempStringArray = tempValue.ToArray();
-                resultHash.Add(lastKey, tempStringArray);
-                foundIndex = countIndex;
+                resultHash.Add(lastKey, sectionValues.ToArray());
+                headerIndex = itemIndex;
             }
             return resultHash;
         }

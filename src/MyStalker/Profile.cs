@@ -566,9 +566,7 @@ namespace MyStalker
         {
             get
             {
-                int total = 0;
-                total = MCBook1Unlocked + EnemyBook1Unlocked + GenericBook1Unlocked;
-                return total;
+                return MCBook1Unlocked + EnemyBook1Unlocked + GenericBook1Unlocked;
             }
         }
 
@@ -576,9 +574,7 @@ namespace MyStalker
         {
             get
             {
-                int total = 0;
-                total = MCBook2Unlocked + EnemyBook2Unlocked + GenericBook2Unlocked;
-                return total;
+                return MCBook2Unlocked + EnemyBook2Unlocked + GenericBook2Unlocked;
             }
         }
 
@@ -1077,7 +1073,7 @@ namespace MyStalker
         /// </summary>
         public Hashtable LoadCharacterData(int type)
         {
-            Hashtable tempHashTable = new Hashtable();
+            Hashtable killCounts = new Hashtable();
             string prefix = string.Empty;
 
             if (type == 0)
@@ -1099,12 +1095,12 @@ namespace MyStalker
                 {
                     if (PlayerPrefs.HasKey(prefix + "_" + character.ID))
                     {
-                        tempHashTable.Add(character.ID, PlayerPrefs.GetInt(prefix + "_" + character.ID));
+                        killCounts.Add(character.ID, PlayerPrefs.GetInt(prefix + "_" + character.ID));
                     }
                 }
             }
 
-            return tempHashTable;
+            return killCounts;
         }
 
         /// <summary>
@@ -1119,8 +1115,7 @@ namespace MyStalker
             }
             if (_dialogIndex < levelSequences.IngameSequences.Length)
             {
-                IngameSequence dialog = levelSequences.IngameSequences[_dialogIndex];
-                return dialog;
+                return levelSequences.IngameSequences[_dialogIndex];
             }
             return null;
         }
@@ -1218,11 +1213,10 @@ namespace MyStalker
         /// </summary>
         public string NearestUnlockedCharacterToTheRight(int type, int index)
         {
-            int id = index;
-            int minIndex = -1;
             int maxIndex = -1;
+            int minIndex = -1;
             string prefix = string.Empty;
-            int temp = -1;
+            int wrapIndex = -1;
 
             if (type == 0)
             {
@@ -1230,14 +1224,14 @@ namespace MyStalker
 
                 if (index > GameMaster.CurrentMaximumMCBook1)
                 {
-                    maxIndex = GameMaster.CurrentMaximumMCBook1 + 1;
-                    minIndex = GameMaster.CurrentMaximumMCCharacter;
+                    minIndex = GameMaster.CurrentMaximumMCBook1 + 1;
+                    maxIndex = GameMaster.CurrentMaximumMCCharacter;
                 }
 
                 else
                 {
-                    maxIndex = 1;
-                    minIndex = GameMaster.CurrentMaximumMCBook1;
+                    minIndex = 1;
+                    maxIndex = GameMaster.CurrentMaximumMCBook1;
                 }
 
             }
@@ -1284,23 +1278,22 @@ namespace MyStalker
                 return (index + 1).ToString();
             }
 
-            for (int i = maxIndex; i <= minIndex; i++)
+            for (int i = minIndex; i <= maxIndex; i++)
             {
                 if (PlayerPrefs.HasKey(prefix + "_" + i.ToString()))
                 {
-                    if (i <= index && temp == -1)
+                    if (i <= index && wrapIndex == -1)
                     {
-                        temp = i;
+                        wrapIndex = i;
                     }
                     else if (i > index)
                     {
-                        id = i;
-                        return id.ToString();
+                        return i.ToString();
                     }
                 }
             }
 
-            return temp.ToString();
+            return wrapIndex.ToString();
         }
 
 
@@ -1437,11 +1430,10 @@ namespace MyStalker
         /// </summary>
         public string NearestUnlockedCharacterToTheLeft(int type, int index)
         {
-            int id = index;
             int minIndex = -1;
             int maxIndex = -1;
             string prefix = string.Empty;
-            int temp = -1;
+            int wrapIndex = -1;
 
             if (type == 0)
             {
@@ -1494,19 +1486,18 @@ namespace MyStalker
             {
                 if (PlayerPrefs.HasKey(prefix + "_" + i.ToString()))
                 {
-                    if (i >= index && temp == -1)
+                    if (i >= index && wrapIndex == -1)
                     {
-                        temp = i;
+                        wrapIndex = i;
                     }
                     else if (i < index)
                     {
-                        id = i;
-                        return id.ToString();
+                        return i.ToString();
                     }
                 }
             }
 
-            return temp.ToString();
+            return wrapIndex.ToString();
         }
 
         /// <summary>
