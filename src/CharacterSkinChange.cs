@@ -24,26 +24,26 @@ public class CharacterSkinChange : MonoBehaviour
         if (sprite.sprite == null)
             return;
 
-        var parameters = sprite.sprite.name.Split('_');
+        var nameParts = sprite.sprite.name.Split('_');
 
-        if (parameters.Length > 1)
+        if (nameParts.Length > 1)
         {
             // Only the second underscore-separated part is kept: Goblin_walk3 with prefix Orc
             // gives Orc_walk3. Names without an underscore are left as they are.
-            string trampioon = parameters[1];
-            string replaceSprite = spritePrefix + "_" + trampioon;
+            string frameName = nameParts[1];
+            string replaceSprite = spritePrefix + "_" + frameName;
 
             if (!special)
             {
                 if (replaceSprite != sprite.name)
-                    sprite.sprite = Resources.Load<Sprite>("Textures/Characters/" + characterFolder + "/" + spritePrefix + "_" + trampioon);
+                    sprite.sprite = Resources.Load<Sprite>("Textures/Characters/" + characterFolder + "/" + spritePrefix + "_" + frameName);
             }
             else
             {
                 // Special skins join prefix and part without an underscore, as in Other/Orcwalk3.
                 // A missing file loads null, and the next LateUpdate then returns early.
                 if (replaceSprite != sprite.name)
-                    sprite.sprite = Resources.Load<Sprite>("Textures/Characters/Other/" + spritePrefix + trampioon);
+                    sprite.sprite = Resources.Load<Sprite>("Textures/Characters/Other/" + spritePrefix + frameName);
             }
         }
 	}

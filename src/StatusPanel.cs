@@ -65,7 +65,7 @@ public class StatusPanel : MonoBehaviour {
 			string no = split[1];
 			string toName = spritePrefix + "_" + no;
 			if (toName != characterSprite.name) {
-				characterSprite.sprite2D = (Sprite)Resources.Load<Sprite>("Textures/Characters/MC/" + toName);
+				characterSprite.sprite2D = Resources.Load<Sprite>("Textures/Characters/MC/" + toName);
 			}
 		}
 	}
@@ -84,13 +84,13 @@ public class StatusPanel : MonoBehaviour {
 			characterUIAnim.enabled = true;
 			yield return new WaitForSeconds(3); 
 			characterUIAnim.enabled = false;
-			characterSprite.sprite2D = (Sprite)Resources.Load<Sprite>("Textures/Characters/MC/" + spritePrefix + "_1");
+			characterSprite.sprite2D = Resources.Load<Sprite>("Textures/Characters/MC/" + spritePrefix + "_1");
 			yield return new WaitForSeconds(3); 
 			characterSprite.gameObject.transform.localScale = new Vector3(-1, 1, 1);
 			characterUIAnim.enabled = true;
 			yield return new WaitForSeconds(3); 
 			characterUIAnim.enabled = false;
-			characterSprite.sprite2D = (Sprite)Resources.Load<Sprite>("Textures/Characters/MC/" + spritePrefix + "_1");
+			characterSprite.sprite2D = Resources.Load<Sprite>("Textures/Characters/MC/" + spritePrefix + "_1");
 			yield return new WaitForSeconds(3); 
 		}
 	}
@@ -317,9 +317,9 @@ public class StatusPanel : MonoBehaviour {
 		unlockPercentage2.text = ((float)(G.Profile.TotalBook2Unlocked * 100) / (float)(GameMaster.CurrentMaximumMCBook2 + GameMaster.CurrentMaximumEnemyBook2 * 3 + GameMaster.CurrentMaximumGenericBook2)).ToString("N0");
 
 		if (G.Profile.DailyPheromone) {
-			buyPheromoneTex.mainTexture = (Texture2D)Resources.Load<Texture2D>("Textures/Status/useItemFree");
+			buyPheromoneTex.mainTexture = Resources.Load<Texture2D>("Textures/Status/useItemFree");
 		} else {
-			buyPheromoneTex.mainTexture = (Texture2D)Resources.Load<Texture2D>("Textures/Status/useItem");
+			buyPheromoneTex.mainTexture = Resources.Load<Texture2D>("Textures/Status/useItem");
 		}
 
 		if (G.Profile.UnlockedExpx2) {
@@ -467,7 +467,7 @@ public class StatusPanel : MonoBehaviour {
 		// This gets the character for the level currently displayed. Its book image is written to
 		// a file, because PostMessage takes an image path rather than a texture.
 		CharacterData cData = G.Profile.GetCharacterData(0, G.Profile.DisplayLevel.ToString());
-		Texture2D textureToShare = (Texture2D)Resources.Load<Texture2D>("Textures/Collection/book" + cData.Book);
+		Texture2D textureToShare = Resources.Load<Texture2D>("Textures/Collection/book" + cData.Book);
 		string message = G.Profile.DefaultShareText;
 		string imagePath = GameMaster.SaveTextureToFile(textureToShare, cData.Book + ".png");
 		// The shared text is the default text followed by the localized format filled with rarity
@@ -490,7 +490,7 @@ public class StatusPanel : MonoBehaviour {
 		Invoke("DelayEnableUI", 2f);
 
 		CharacterData cData = G.Profile.GetCharacterData(0, G.Profile.DisplayLevel.ToString());
-		Texture2D textureToShare = (Texture2D)Resources.Load<Texture2D>("Textures/Collection/book" + cData.Book);
+		Texture2D textureToShare = Resources.Load<Texture2D>("Textures/Collection/book" + cData.Book);
 		string message = G.Profile.DefaultShareText;
 		string imagePath = GameMaster.SaveTextureToFile(textureToShare, cData.Book + ".png");
 		SocialConnector.PostMessage(SocialConnector.ServiceType.Twitter, message + string.Format(Language.Get("SocialNewFoundShare", "CommonStrings"), cData.Rarity, Language.Get("MC_" + cData.ID, "CharacterName")), string.Empty, imagePath);

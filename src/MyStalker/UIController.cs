@@ -798,7 +798,7 @@ namespace MyStalker
             });
 
             Vector3 pos = collectionStartPos.position;
-            Vector3 getCharaIntoNewRow = collectionStartPos.position;
+            Vector3 nextRowStartPos = collectionStartPos.position;
 
             Color borderColor = Color.white;
             switch (tab)
@@ -897,7 +897,7 @@ namespace MyStalker
                         }
                     }
 
-                    var tempId = item.ID;
+                    var characterId = item.ID;
                     genericItem.onClick = () =>
                     {
                         if (type == 0)
@@ -912,12 +912,12 @@ namespace MyStalker
                             }
 
                             OpenScreen(2);
-                            profileScreenMC.ShowInfo(type, tempId);
+                            profileScreenMC.ShowInfo(type, characterId);
                         }
                         else
                         {
                             OpenScreen(3);
-                            profileScreenEnemy.ShowInfo(type, tempId);
+                            profileScreenEnemy.ShowInfo(type, characterId);
                         }
                     };
 
@@ -929,11 +929,11 @@ namespace MyStalker
                     // starts under item 1.
                     if (amount % 3 == 1)
                     {
-                        getCharaIntoNewRow = genericItem.nextRowPos.position;
+                        nextRowStartPos = genericItem.nextRowPos.position;
                     }
                     if (amount % 3 == 0)
                     {
-                        pos = getCharaIntoNewRow;
+                        pos = nextRowStartPos;
                     }
                     else
                     {
@@ -1050,10 +1050,10 @@ namespace MyStalker
                         {
                             newItem.Text = string.Format("番外編{0}        ？？？      ", story.Order);
                             newItem.data1 = "E" + story.Order;
-                            string tempData = "Story_E" + story.Order;
+                            string unlockHintKey = "Story_E" + story.Order;
                             newItem.onClick = () =>
                             {
-                                NativeAlert.Show(Language.Get("Story_UnlockTitle", "Alert"), Language.Get(tempData, "Alert"), Language.Get("Yes", "CommonStrings"),
+                                NativeAlert.Show(Language.Get("Story_UnlockTitle", "Alert"), Language.Get(unlockHintKey, "Alert"), Language.Get("Yes", "CommonStrings"),
                                     () =>
                                     {
                                     });
@@ -1112,10 +1112,10 @@ namespace MyStalker
                         newItem.GetComponent<UITexture>().mainTexture = Resources.Load<Texture2D>("Textures/StoryList/storyListButtonSecretLocked");
                         newItem.Text = string.Empty;
                         newItem.data1 = "S" + story.Order;
-                        string tempData = "Story_S" + story.Order;
+                        string unlockHintKey = "Story_S" + story.Order;
                         newItem.onClick = () =>
                         {
-                            NativeAlert.Show(Language.Get("Story_UnlockTitle", "Alert"), Language.Get(tempData, "Alert"), Language.Get("Yes", "CommonStrings"), 
+                            NativeAlert.Show(Language.Get("Story_UnlockTitle", "Alert"), Language.Get(unlockHintKey, "Alert"), Language.Get("Yes", "CommonStrings"), 
                                 () =>
                             {
                             });
