@@ -37,9 +37,9 @@ namespace MyStalker
 			// Start positions are captured once so ResetEnding can put every actor back before a
 			// replay.
 			_initialMomPos = mom.transform.position;
-			_initialfakeMomKnife = fakeMomKnife.transform.position;
-			_initialrealMom = realMom.transform.position;
-			_initialguyPos = guy.transform.position;
+			_initialFakeMomKnifePos = fakeMomKnife.transform.position;
+			_initialRealMomPos = realMom.transform.position;
+			_initialGuyPos = guy.transform.position;
 		}
 
 		protected void ResetEnding()
@@ -52,9 +52,9 @@ namespace MyStalker
 				mom.gameObject.layer = 8;
 			}
 			mom.transform.position = _initialMomPos;
-			fakeMomKnife.transform.position = _initialfakeMomKnife;
-			realMom.transform.position = _initialrealMom;
-			guy.transform.position = _initialguyPos;
+			fakeMomKnife.transform.position = _initialFakeMomKnifePos;
+			realMom.transform.position = _initialRealMomPos;
+			guy.transform.position = _initialGuyPos;
 			guySprite.sprite = guySprites[0];
 			endingSequences.SetActive(false);
 			endingSequencesLv26.SetActive(false);
@@ -108,7 +108,7 @@ namespace MyStalker
 		{
 			Player15Character player15Character = (Player15Character)G.GC.mc;
 			G.GC.EnableTouchGameplay = false;
-			((Player15Character)G.GC.mc).Attack4Cutscene(mom, delegate
+			player15Character.Attack4Cutscene(mom, delegate
 			{
 				player15Character.Idle(0);
 				G.UI.ingameDialog.Show(_dialog[0], "1_6", 2f, true, 45);
@@ -561,11 +561,11 @@ namespace MyStalker
 
 		private Vector3 _initialMomPos;
 
-		private Vector3 _initialfakeMomKnife;
+		private Vector3 _initialFakeMomKnifePos;
 
-		private Vector3 _initialrealMom;
+		private Vector3 _initialRealMomPos;
 
-		private Vector3 _initialguyPos;
+		private Vector3 _initialGuyPos;
 
 		private Action _cachedOnFinishCutscene;
 

@@ -39,33 +39,33 @@ public class IngameDialog : MonoBehaviour {
 			_blinkTimer -= Time.deltaTime;
 			if(_blinkTimer <= 0) {
 				_blinkTimer = 0.5f;
-				UITexture tAboveGO = touchAboveGO.GetComponent<UITexture>();
-				if(tAboveGO.alpha > 0) {
-					tAboveGO.alpha = 0;
+				UITexture aboveTexture = touchAboveGO.GetComponent<UITexture>();
+				if(aboveTexture.alpha > 0) {
+					aboveTexture.alpha = 0;
 				}
 				else {
-					tAboveGO.alpha = 1;
+					aboveTexture.alpha = 1;
 				}
-				UITexture tBelowGO = touchBelowGO.GetComponent<UITexture>();
-				if(tBelowGO.alpha > 0) {
-					tBelowGO.alpha = 0;
-				}
-				else {
-					tBelowGO.alpha = 1;
-				}
-				UITexture tStatusGO = touchStatusGO.GetComponent<UITexture>();
-				if(tStatusGO.alpha > 0) {
-					tStatusGO.alpha = 0;
+				UITexture belowTexture = touchBelowGO.GetComponent<UITexture>();
+				if(belowTexture.alpha > 0) {
+					belowTexture.alpha = 0;
 				}
 				else {
-					tStatusGO.alpha = 1;
+					belowTexture.alpha = 1;
 				}
-				UITexture tUsePheromoneGO = touchUsePheromoneGO.GetComponent<UITexture>();
-				if(tUsePheromoneGO.alpha > 0) {
-					tUsePheromoneGO.alpha = 0;
+				UITexture statusTexture = touchStatusGO.GetComponent<UITexture>();
+				if(statusTexture.alpha > 0) {
+					statusTexture.alpha = 0;
 				}
 				else {
-					tUsePheromoneGO.alpha = 1;
+					statusTexture.alpha = 1;
+				}
+				UITexture usePheromoneTexture = touchUsePheromoneGO.GetComponent<UITexture>();
+				if(usePheromoneTexture.alpha > 0) {
+					usePheromoneTexture.alpha = 0;
+				}
+				else {
+					usePheromoneTexture.alpha = 1;
 				}
 			}
 		}
@@ -101,7 +101,7 @@ public class IngameDialog : MonoBehaviour {
 		portraits.ForEach(child => Destroy(child));
 		GameObject portraitPrefab = Resources.Load<GameObject>(portraitPath);
 		if(portraitPrefab) {
-			GameObject t = NGUITools.AddChild(portraitRoot, portraitPrefab);
+			NGUITools.AddChild(portraitRoot, portraitPrefab);
 		}
 		else {
 			Debug.Log("Can't find portrait prefab named " + portrait);
@@ -127,7 +127,7 @@ public class IngameDialog : MonoBehaviour {
 		portraits.ForEach(child => Destroy(child));
 		GameObject portraitPrefab = Resources.Load<GameObject>(portraitPath);
 		if(portraitPrefab) {
-			GameObject t = NGUITools.AddChild(portraitRoot, portraitPrefab);
+			NGUITools.AddChild(portraitRoot, portraitPrefab);
 		}
 		else {
 			Debug.Log("Can't find portrait prefab named " + portrait);
@@ -141,9 +141,9 @@ public class IngameDialog : MonoBehaviour {
 	public void OnButtonClick() {
 		_timer = 0;
 		if(onClickNextButton != null) {
-			Action a = onClickNextButton;
+			Action callback = onClickNextButton;
 			onClickNextButton = null;
-			a();
+			callback();
 		}
 		else {
 			Dismiss();

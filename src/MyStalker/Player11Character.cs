@@ -54,11 +54,11 @@ namespace MyStalker
             {
                 // Range(0, 10) on ints yields 0..9: 0 gives "Idle3" (1 in 10), 1..3 give "Idle2"
                 // (3 in 10), and 4..9 give "Idle" (6 in 10).
-                int idleAnimIndex = UnityEngine.Random.Range(0, 10);
+                int roll = UnityEngine.Random.Range(0, 10);
                 
-                if(idleAnimIndex == 0)
+                if(roll == 0)
                     this.animator.Play("Idle3");
-                else if (idleAnimIndex < 4)
+                else if (roll < 4)
                 {
                     this.animator.Play("Idle2");
                     // "Idle2" is always shown with Facing(true), whatever direction the character

@@ -55,8 +55,8 @@ namespace MyStalker {
             // Faces opposite to the enemy, and the death clip is picked by the enemy's facing to
             // match.
             Facing(!enemy.facingLeft);
-            var playerPos = enemy.attackedPos.position;
-            transform.DOMove(playerPos, 0.3f).OnComplete(() => {
+            var disposedPos = enemy.attackedPos.position;
+            transform.DOMove(disposedPos, 0.3f).OnComplete(() => {
                 animator.StopPlayback();
                 G.UI.PlaySound(disposeSound);
                 animator.Play("Dispose");

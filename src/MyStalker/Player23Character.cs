@@ -18,9 +18,9 @@ namespace MyStalker {
             Idle();
             Debug.Log(gameObject.name + " Dispose " + enemy.gameObject.name);
             Facing(enemy.facingLeft);
-            var playerPos = enemy.attackedPos2.position;
-            Debug.Log(playerPos);
-            transform.DOMove(playerPos, 0.3f).OnComplete(() => {
+            var disposedPos = enemy.attackedPos2.position;
+            Debug.Log(disposedPos);
+            transform.DOMove(disposedPos, 0.3f).OnComplete(() => {
                 animator.StopPlayback();
                 animator.Play("DisposeV4");
                 enemy.OnDead("DeadV15");

@@ -53,8 +53,8 @@ namespace MyStalker {
             LockInDisposed();
             Debug.Log(gameObject.name + " Dispose " + enemy.gameObject.name);
             Facing(!enemy.facingLeft);
-            var playerPos = enemy.attackedPos.position;
-            transform.DOMove(playerPos, 0.3f).OnComplete(() => {
+            var disposedPos = enemy.attackedPos.position;
+            transform.DOMove(disposedPos, 0.3f).OnComplete(() => {
                 animator.StopPlayback();
                 G.UI.PlaySound(disposeSound);
 

@@ -94,11 +94,11 @@ namespace MyStalker {
         /// second arrival.
         /// </summary>
         private void DisposeV1 (EnemyCharacter enemy, System.Action onDisposeComplete) {
-            var playerPos = enemy.weaponPos.position;
+            var weaponPos = enemy.weaponPos.position;
             var disposePos = enemy.transform.position;
 
             animator.Play("Dispose");
-            transform.DOMove(playerPos, 0.5f).OnComplete(() => {
+            transform.DOMove(weaponPos, 0.5f).OnComplete(() => {
                 animator.Play("DisposeV2");
                 transform.DOMove(disposePos, 0.1f).OnComplete(() => {
                     animator.StopPlayback();
@@ -120,7 +120,7 @@ namespace MyStalker {
         /// Jump and drop: rises 700 units, then falls onto the enemy over 0.4 s.
         /// </summary>
         private void DisposeV2 (EnemyCharacter enemy, System.Action onDisposeComplete) {
-            var playerPos = transform.position + new Vector3(0, 700, 0);
+            var jumpPos = transform.position + new Vector3(0, 700, 0);
             var disposePos = enemy.transform.position;
 
             animator.Play("DisposeV7");
@@ -129,7 +129,7 @@ namespace MyStalker {
 
             // The target is built from world position but tweened in local space, so the rise only
             // equals 700 if the parent has no offset or scale.
-            transform.DOLocalMove(playerPos, 0.5f).OnComplete(() => {
+            transform.DOLocalMove(jumpPos, 0.5f).OnComplete(() => {
                 transform.DOMove(disposePos, 0.4f).OnComplete(() => {
                     animator.StopPlayback();
                     enemy.OnDead("DeadV7");
