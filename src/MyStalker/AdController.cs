@@ -223,7 +223,7 @@ namespace MyStalker
 			ReloadAd();
 		}
 
-		void OnApplicationFocus(bool lostFocus)
+		void OnApplicationFocus(bool hasFocus)
 		{
 		}
 

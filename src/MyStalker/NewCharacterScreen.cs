@@ -81,21 +81,21 @@ public class NewCharacterScreen : MonoBehaviour {
 		Invoke("DelayEnableUI", 2);
 
 		Texture2D tex =  Resources.Load<Texture2D>("Textures/Collection/book" +  data.Book);
-		string prefix = string.Empty;
+		string nameKey = string.Empty;
 		if(data.Type == 0) {
-			prefix = "MC_" + data.ID;
+			nameKey = "MC_" + data.ID;
 		}
 		else if(data.Type == 1) {
-			prefix = "Enemy_" + data.ID;
+			nameKey = "Enemy_" + data.ID;
 		}
 		else {
-			prefix = "Generic_" + data.ID;
+			nameKey = "Generic_" + data.ID;
 		}
 
 		string path = GameMaster.SaveTextureToFile(tex, data.Book+".png");
 		
 		string caption = G.Profile.DefaultShareText;
-		SocialConnector.PostMessage(SocialConnector.ServiceType.Facebook, caption + string.Format(Language.Get( "SocialNewFoundShare", "CommonStrings" ), data.Rarity, Language.Get( prefix, "CharacterName")), string.Empty, path);
+		SocialConnector.PostMessage(SocialConnector.ServiceType.Facebook, caption + string.Format(Language.Get( "SocialNewFoundShare", "CommonStrings" ), data.Rarity, Language.Get( nameKey, "CharacterName")), string.Empty, path);
 	}
 
 	public void ShareTwitter() {
@@ -105,22 +105,22 @@ public class NewCharacterScreen : MonoBehaviour {
 		G.UI.EnableUIButton(false);
 		Invoke("DelayEnableUI", 0.5f);
 
-		string prefix = string.Empty;
+		string nameKey = string.Empty;
 		if(data.Type == 0) {
-			prefix = "MC_" + data.ID;
+			nameKey = "MC_" + data.ID;
 		}
 		else if(data.Type == 1) {
-			prefix = "Enemy_" + data.ID;
+			nameKey = "Enemy_" + data.ID;
 		}
 		else {
-			prefix = "Generic_" + data.ID;
+			nameKey = "Generic_" + data.ID;
 		}
 		
 		Texture2D tex =  Resources.Load<Texture2D>("Textures/Collection/book" +  data.Book);
 		string path = GameMaster.SaveTextureToFile(tex, data.Book+".png");
 		
 		string caption = G.Profile.DefaultShareText;
-		SocialConnector.PostMessage(SocialConnector.ServiceType.Twitter, caption + string.Format(Language.Get( "SocialNewFoundShare", "CommonStrings" ), data.Rarity, Language.Get( prefix, "CharacterName")), string.Empty, path);
+		SocialConnector.PostMessage(SocialConnector.ServiceType.Twitter, caption + string.Format(Language.Get( "SocialNewFoundShare", "CommonStrings" ), data.Rarity, Language.Get( nameKey, "CharacterName")), string.Empty, path);
 	}
 
 	public void DelayEnableUI() {

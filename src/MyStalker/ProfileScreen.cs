@@ -97,20 +97,20 @@ namespace MyStalker
 
             CharacterData data = G.Profile.GetCharacterData(type, id);
             Texture2D texture = Resources.Load<Texture2D> ("Textures/Collection/book" + data.Book);
-			string str = string.Empty;
+			string nameKey = string.Empty;
 			// The name key follows the same type prefixes as ShowInfo, e.g. type 1 with ID 7 gives
 			// "Enemy_7".
 			if (data.Type == 0)
 			{
-				str = "MC_" + data.ID;
+				nameKey = "MC_" + data.ID;
 			}
 			else if (data.Type == 1)
 			{
-				str = "Enemy_" + data.ID;
+				nameKey = "Enemy_" + data.ID;
 			}
 			else
 			{
-				str = "Generic_" + data.ID;
+				nameKey = "Generic_" + data.ID;
 			}
             
             string msg = G.Profile.DefaultShareText;
@@ -119,7 +119,7 @@ namespace MyStalker
             string path = GameMaster.SaveTextureToFile(texture, data.Book + ".png");
             // The localized share text gets rarity as {0} and the character name as {1}, appended
             // after the default share text.
-            SocialConnector.PostMessage (SocialConnector.ServiceType.Facebook, msg + string.Format(Language.Get("SocialNewFoundShare", "CommonStrings"), data.Rarity, Language.Get(str, "CharacterName")), string.Empty, path);
+            SocialConnector.PostMessage (SocialConnector.ServiceType.Facebook, msg + string.Format(Language.Get("SocialNewFoundShare", "CommonStrings"), data.Rarity, Language.Get(nameKey, "CharacterName")), string.Empty, path);
         }
 
 		public void OnTweeterClick()
@@ -142,23 +142,23 @@ namespace MyStalker
 
             CharacterData data = G.Profile.GetCharacterData(type, id);
             Texture2D texture = Resources.Load<Texture2D> ("Textures/Collection/book" + data.Book);
-			string str = string.Empty;
+			string nameKey = string.Empty;
 			if (data.Type == 0)
 			{
-				str = "MC_" + data.ID;
+				nameKey = "MC_" + data.ID;
 			}
 			else if (data.Type == 1)
 			{
-				str = "Enemy_" + data.ID;
+				nameKey = "Enemy_" + data.ID;
 			}
 			else
 			{
-				str = "Generic_" + data.ID;
+				nameKey = "Generic_" + data.ID;
 			}
             
             string msg = G.Profile.DefaultShareText;
             string path = GameMaster.SaveTextureToFile(texture, data.Book + ".png");
-            SocialConnector.PostMessage (SocialConnector.ServiceType.Twitter, msg + string.Format (Language.Get ("SocialNewFoundShare", "CommonStrings"), data.Rarity, Language.Get (str, "CharacterName")), string.Empty, path);
+            SocialConnector.PostMessage (SocialConnector.ServiceType.Twitter, msg + string.Format (Language.Get ("SocialNewFoundShare", "CommonStrings"), data.Rarity, Language.Get (nameKey, "CharacterName")), string.Empty, path);
         }
 
 		public void OnBackButtonClick()
@@ -170,13 +170,13 @@ namespace MyStalker
 		{
 			// The id is stored as a string, so it must hold a number or int.Parse throws.
 			id = G.Profile.NearestUnlockedCharacterToTheLeft (type, int.Parse (id));
-			ShowInfo(type, id.ToString());
+			ShowInfo(type, id);
 		}
 
 		public void OnRightButtonClick()
 		{
 			id = G.Profile.NearestUnlockedCharacterToTheRight (type, int.Parse (id));
-            ShowInfo(type, id.ToString());
+            ShowInfo(type, id);
 		}
 
         public void ShowUnlockPicture1()
@@ -242,20 +242,20 @@ namespace MyStalker
 		{
             container.SetActive(true);
 
-			string str = string.Empty;
+			string prefix = string.Empty;
 			type = inType;
 			id = inId;
 			if (inType == 0)
 			{
-				str = "MC";
+				prefix = "MC";
 			}
 			else if (inType == 1)
 			{
-				str = "Enemy";
+				prefix = "Enemy";
 			}
 			else
 			{
-				str = "Generic";
+				prefix = "Generic";
 			}
 
             if (bg != null)
@@ -325,15 +325,15 @@ namespace MyStalker
             else
             {
                 picture.mainTexture = Resources.Load<Texture2D> ("Textures/Collection/book" + data.Book);
-                nameLabel.text = Language.Get(str + "_" +id, "CharacterName");
+                nameLabel.text = Language.Get(prefix + "_" +id, "CharacterName");
                 // Text files store line breaks as the two characters backslash and n, so they are
                 // turned into real newlines here.
-                descLabel.text = Language.Get(str + "_" +id, "CharacterDesc").Replace("\\n", System.Environment.NewLine).Trim () ;
+                descLabel.text = Language.Get(prefix + "_" +id, "CharacterDesc").Replace("\\n", System.Environment.NewLine).Trim () ;
 
                 if (inType == 0)
                 {
-                    attack1Label.text = Language.Get(str + "_" +id, "CharacterAttack1");
-                    attack2Label.text = Language.Get(str + "_" +id, "CharacterAttack2");
+                    attack1Label.text = Language.Get(prefix + "_" +id, "CharacterAttack1");
+                    attack2Label.text = Language.Get(prefix + "_" +id, "CharacterAttack2");
                     unlock1.Hide();
                     unlock2.Hide();
                 }

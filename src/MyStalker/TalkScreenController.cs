@@ -62,7 +62,7 @@ namespace MyStalker {
 		public Action OnEndTalkSequence;
 		
 		private int _sequenceIndex = -1;
-		private Story _currentSequences = null;
+		private Story _currentStory = null;
 		
 		private bool _replay;
 
@@ -103,23 +103,23 @@ namespace MyStalker {
 		
 		
 		public void StartTalkScreenByLevel(int level, Action onTalkSequenceEnd = null) {
-			Story sequences = G.GM.GetStoryByLevel(level);
-			StartTalkScreen(sequences, onTalkSequenceEnd);
+			Story story = G.GM.GetStoryByLevel(level);
+			StartTalkScreen(story, onTalkSequenceEnd);
 		}
 		
 		
 		
 		public void StartTalkScreen(string id, Action onTalkSequenceEnd = null, bool playNewMusic = true, bool replay = false) {
-			Story sequences = G.GM.GetStory(id);
-			StartTalkScreen(sequences, onTalkSequenceEnd, playNewMusic, replay);
+			Story story = G.GM.GetStory(id);
+			StartTalkScreen(story, onTalkSequenceEnd, playNewMusic, replay);
 		}
 		
 		
 		/// <summary>
-		/// Assumes sequences has at least one entry; an empty Sequences array throws on the first
+		/// Assumes the story has at least one entry; an empty Sequences array throws on the first
 		/// ShowSequence.
 		/// </summary>
-		public void StartTalkScreen(Story sequences, Action onTalkSequenceEnd = null, bool playNewMusic = true, bool replay = false) {
+		public void StartTalkScreen(Story story, Action onTalkSequenceEnd = null, bool playNewMusic = true, bool replay = false) {
 			
 			G.Ad.ShowBannerAd(true);
 			G.Ad.ShowIconAd(false, false);
@@ -142,7 +142,7 @@ namespace MyStalker {
 			dialogPanel.gameObject.SetActive(true);
 
 			
-			SetBackground(sequences.Background);
+			SetBackground(story.Background);
 			
 			if (playNewMusic) {
 
@@ -153,8 +153,8 @@ namespace MyStalker {
 			}
 			
 			_sequenceIndex = 0;
-			_currentSequences = sequences;
-			ShowSequence(_currentSequences.Sequences[_sequenceIndex]);
+			_currentStory = story;
+			ShowSequence(_currentStory.Sequences[_sequenceIndex]);
 
 		}
 
@@ -180,12 +180,12 @@ namespace MyStalker {
 		public void NextSequence() {
 			_sequenceIndex ++;
 			
-			if (_sequenceIndex >= _currentSequences.Sequences.Length) {
+			if (_sequenceIndex >= _currentStory.Sequences.Length) {
 
 				// play the ending effect
-				if (_currentSequences.Order != null &&
-					_currentSequences.Order == "28" &&
-					_currentSequences.AfterLevel) {
+				if (_currentStory.Order != null &&
+					_currentStory.Order == "28" &&
+					_currentStory.AfterLevel) {
 					// The ending effect only plays after the story with order "28" that is shown
 					// after a level.
 					StartCoroutine(EndingEffect());
@@ -214,7 +214,7 @@ namespace MyStalker {
 					}
 				});
 			} else {
-				ShowSequence(_currentSequences.Sequences[_sequenceIndex]);
+				ShowSequence(_currentStory.Sequences[_sequenceIndex]);
 			}
 			
 		}
